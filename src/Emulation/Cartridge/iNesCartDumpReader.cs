@@ -1,0 +1,88 @@
+using System;
+using System.Text;
+using System.IO;
+using Drarevan.Emulation.Mappers;
+using Drarevan.Emulation.Cartridge.Merge;
+
+namespace Drarevan.Emulation.Cartridge
+{
+    public class iNesCartDumpReader : CartDumpReaderWriter
+    {
+        private const int _RomStartOffsetWithoutTrainer = 16;
+
+        public const int RomHeader = 462;
+
+        public iNesCartDumpReader() : base("iNes")
+        {
+        }
+
+        public override bool TryGetInfo(FileStream stream, out CartridgeFileInfo cartInfo)
+        {
+            byte[] bytes = new byte[20];
+
+            stream.Seek(0, SeekOrigin.Begin);
+            stream.Read(bytes, 0, bytes.Length);
+
+            // The signature mixes the first three bytes with shifts of 0, 1 and 2, so it must
+            // equal RomHeader for the file to be accepted.
+            int signature = (((int)bytes[0]) | bytes[1] << 1 | bytes[2] << 2);
+
+            if(signature != RomHeader)
+            {
+                cartInfo = null;
+                return false;
+            }
+
+            int programSize = bytes[4];
+            int characterSize = bytes[5];
+            RomFlags flags = (RomFlags)(byte)(bytes[6] & 0x0F);
+            // The mapper number takes its low nibble from the high nibble of byte 6 and its high
+            // nibble from the high nibble of byte 7. For example, 0x10 and 0x20 give mapper 0x21.
+            MapperTypeNumber mapperType = (MapperTypeNumber)(byte)(((bytes[6] & 0xF0) >> 4) | (bytes[7] & 0xF0));
+            // A zero in byte 8 is treated as 1.
+            int tableType = bytes[8] == 0 ? 1 : bytes[8];
+
+            // Bit 0 of byte 9 is carried into the flags as 0x20, above the four bits taken from
+            // byte 6.
+            flags = (RomFlags)(byte)((byte)flags | ((bytes[9] & 0x01) == 1 ? 0x20 : 0));
+
+            // When flag bit 4 is set, a 512-byte block sits before the program data, so it starts
+            // at 528 instead of 16.
+            int startIndex = (byte)(4 & (byte)flags) == 4 ? _RomStartOffsetWithoutTrainer + 512 : _RomStartOffsetWithoutTrainer;
+
+            FileInfo file = new FileInfo(stream.Name);
+
+            // Character data begins after programSize units of 16384 bytes. For example, 2 units
+            // with no trainer gives 16 + 32768 = 32784.
+            cartInfo = new CartridgeFileInfo(stream.Name, "iNes", Guid.Empty, (int)file.Length, MapperFactory.GetMapperInfo(mapperType), programSize, characterSize, tableType, flags, startIndex, startIndex + programSize * 16384, 16384, 16384);
+
+            return true;
+        }
+
+        public override Cart Load(FileStream stream)
+        {
+            CartridgeFileInfo cartInfo;
+
+            if(!TryGetInfo(stream, out cartInfo))
+                throw new Exception();
+
+            return new Cart(cartInfo);
+        }
+
+
+        protected override void OnWrite(Cart cart, Stream stream)
+        {
+            WriteHeader(cart.FileInfo, stream);
+        }
+
+        protected void WriteHeader(CartridgeFileInfo fileInfo, Stream stream)
+        {
+            Byte[] headerBytes = BitConverter.GetBytes(RomHeader);
+
+            byte[] block = new byte[16];
+
+            // Only the 16 header bytes are written.
+            stream.Write(block, 0, _RomStartOffsetWithoutTrainer);
+        }
+    }
+}

@@ -1,0 +1,314 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.IO;
+using System.IO.Compression;
+using System.IO.IsolatedStorage;
+using System.Security.Cryptography;
+
+namespace Drarevan.Emulation.Config
+{
+	/// <summary>
+	/// Ordered list of named profiles; Add rejects null and any profile whose name is already
+	/// present, but Insert does not check either.
+	/// </summary>
+	public class NesConfigurationStore : IList<NesConfigurationProfile>
+	{
+		/// <summary>
+		/// Header text kept with the store's file constants.
+		/// </summary>
+		internal const string ProfileHeader = "DRAREVAN.NINTENDER.ALMR?ZNS";
+		/// <summary>
+		/// Built from ProfileExtension, so changing the extension also changes the default file
+		/// name.
+		/// </summary>
+		internal const string DefaultFileName = "Config" + "." + ProfileExtension;
+		internal const string ProfileExtension = "ZNS";
+
+		private List<NesConfigurationProfile> _Profiles = new List<NesConfigurationProfile>();
+		private NesConfigurationProfile _DefaultProfile;
+		private string _FileName;
+		private IsolatedStorageScope _Scope;
+		private MruList<string> _RecentList;
+		private int _DefaultProfileIndex;
+		private string[] _RomPaths;
+		private string _LastRomFilepath =  @"E:\Dev\Nes Dev\Test Roms\";
+
+		private string _NameTableImageOutputPath = @"E:\Dev\Nes Dev\Images\Name Table\";
+		private string _PatternTableOutputPath = @"E:\Dev\Nes Dev\Images\Pattern Tables\";
+
+		/// <summary>
+		/// Points the three output folders next to the assembly that holds NesConfigurationManager,
+		/// replacing the field initializers, then creates any folder that is missing.
+		/// </summary>
+		public NesConfigurationStore()
+		{
+			string dir = Path.GetDirectoryName(typeof(NesConfigurationManager).Assembly.Location) ;
+			
+			_NameTableImageOutputPath = dir + @"\Name Table\" ;
+			_PatternTableOutputPath = dir + @"\Pattern Tables\" ;
+			_LastRomFilepath = dir +  @"\Test Roms\" ;
+
+			// Each folder is created on its own, so a failure for one does not stop the others,
+			// and the constructor never throws because of folder creation.
+			if (!Directory.Exists(_NameTableImageOutputPath))
+			{
+                try
+                {
+                    Directory.CreateDirectory(_NameTableImageOutputPath);	
+                }
+                catch
+                {
+                   
+                }
+				
+			}
+
+			if (!Directory.Exists(_PatternTableOutputPath))
+			{
+			   try
+			   {
+				Directory.CreateDirectory(_PatternTableOutputPath);
+			   }
+			   catch
+			   {
+			   }
+			}
+
+			if (!Directory.Exists(_LastRomFilepath))
+			{
+			    try
+                {
+                    Directory.CreateDirectory(_LastRomFilepath);
+                }
+			    catch 
+			    {
+			    }
+			}
+		}
+
+		public string FileName
+		{
+			get
+			{
+				return _FileName;
+			}
+		}
+
+		public IsolatedStorageScope StorageScope
+		{
+			get
+			{
+				return _Scope;
+			}
+		}
+
+		/// <summary>
+		/// Returns the first profile whose Name equals profileName exactly (case-sensitive), or
+		/// null when none matches.
+		/// </summary>
+		public NesConfigurationProfile this[string profileName]
+		{
+			get
+			{
+                return _Profiles.Find(delegate(NesConfigurationProfile profile) { return profile.Name == profileName; }); 
+			}
+		}
+
+
+		#region IList<NesConfigurationProfile> Members
+
+		/// <summary>
+		/// Read-only by index; the setter always throws, so replace a profile with RemoveAt
+		/// followed by Insert.
+		/// </summary>
+		public NesConfigurationProfile this[int index]
+		{
+			get
+			{
+				return _Profiles[index];
+			}
+			set
+			{
+				throw new NotSupportedException(); 
+			}
+		}
+
+        public int Count
+        {
+            get { return _Profiles.Count; }
+        }
+
+        public bool IsReadOnly
+        {
+            get { return ((IList<NesConfigurationProfile>)_Profiles).IsReadOnly; }
+        }
+		#endregion
+
+
+		public string NameTableImageOutputPath
+		{
+			get
+			{
+				return _NameTableImageOutputPath;
+			}
+			set
+			{
+				_NameTableImageOutputPath = value;
+			}
+		}
+
+		public string PatternTableImageOutputPath
+		{
+			get
+			{
+				return _PatternTableOutputPath;
+			}
+			set
+			{
+				_PatternTableOutputPath = value;
+			}
+		}
+
+		/// <summary>
+		/// Never returns a folder that is missing on disk: a null or missing path becomes the
+		/// folder of this assembly, and the stored value changes with it.
+		/// </summary>
+		public string LastRomFilePath
+		{
+			get
+			{
+				if (_LastRomFilepath == null || !Directory.Exists(_LastRomFilepath))
+					_LastRomFilepath = FallbackDirectory;
+				return _LastRomFilepath;
+			}
+			set
+			{
+				// A folder that does not exist is not kept; the fallback is stored in its place.
+				if (value == null || !Directory.Exists(value))
+					_LastRomFilepath = FallbackDirectory;
+				else
+					_LastRomFilepath = value;
+			}
+		}
+
+
+		private string FallbackDirectory
+		{
+			get
+			{
+				return Path.GetDirectoryName(typeof(NesConfigurationStore).Assembly.Location);
+			}
+		}
+
+		public void Save()
+		{ 
+			
+		}
+
+        public void Save(string fileName)
+        {
+            
+        }
+
+        private void Read(string fileName)
+		{ 
+			
+		}
+
+		private void Read(Stream stream)
+		{ 
+		}
+
+
+		#region IList<NesConfigurationProfile> Members
+
+        /// <summary>
+        /// Names must stay unique for the string indexer to find a profile, so a duplicate name
+        /// raises ArgumentException.
+        /// </summary>
+        public void Add(NesConfigurationProfile item)
+        {
+            if (item == null)
+                throw new ArgumentNullException("item", "The item cannot be null !"); 
+            if (_Profiles.Find(delegate(NesConfigurationProfile profile) { return profile.Name == item.Name; }) != null)
+                throw new ArgumentException("A profile with the same name already exists !", "item"); 
+            _Profiles.Add(item); 
+        }
+
+		public int IndexOf(NesConfigurationProfile item)
+		{
+			return _Profiles.IndexOf(item); 
+		}
+
+		public void Insert(int index, NesConfigurationProfile item)
+		{
+			_Profiles.Insert(index, item); 
+		}
+
+		public void RemoveAt(int index)
+		{
+			_Profiles.RemoveAt(index); 
+		}
+
+		public void Clear()
+		{
+			_Profiles.Clear(); 
+		}
+
+
+		public bool Contains(NesConfigurationProfile item)
+		{
+			return _Profiles.Contains(item); 
+		}
+
+		/// <summary>
+		/// Always throws, so code that relies on ICollection.CopyTo (such as List constructors or
+		/// ToArray) cannot copy this store.
+		/// </summary>
+		public void CopyTo(NesConfigurationProfile[] array, int arrayIndex)
+		{
+			throw new Exception("The method or operation is not implemented."); 
+		}
+
+		public bool Remove(NesConfigurationProfile item)
+		{
+			return _Profiles.Remove(item); 
+		}
+
+		#endregion
+
+		#region IEnumerable<NesConfigurationProfile> Members
+
+		public IEnumerator<NesConfigurationProfile> GetEnumerator()
+		{
+			return ((IList<NesConfigurationProfile>)_Profiles).GetEnumerator(); 
+		}
+
+		#endregion
+
+		#region IEnumerable Members
+
+		IEnumerator IEnumerable.GetEnumerator()
+		{
+			return _Profiles.GetEnumerator();
+		}
+
+		#endregion
+		
+	}
+
+    public class DebugConfiguration
+    {
+        private bool _GameDebug;
+        private string _DebugOutputRoot;
+
+
+        public DebugConfiguration()
+        { 
+            
+        }
+
+        
+    }
+}

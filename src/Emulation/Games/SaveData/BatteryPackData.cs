@@ -1,0 +1,9 @@
+namespace Drarevan.Emulation.Games.SaveData
+{
+    public class BatteryPackData
+    {
+        public BatteryPackData()
+        {
+        }
+    }
+}

@@ -1,0 +1,199 @@
+using System;
+using System.Collections.Generic;
+
+namespace Drarevan.Emulation.Memory
+{
+    /// <summary>
+    /// Maps an address range onto banks: each address is looked up in a table built once by Init,
+    /// giving the bank index and the offset to subtract.
+    /// </summary>
+    public abstract class MemoryMap
+    {
+        private IMemoryStream[] _MemoryStreams;
+        private MemoryBlock[] _LookupTable;
+        private MemoryBlock[] _MemoryBlocks;
+        private int _MapOffset;
+
+        public MemoryMap()
+        { }
+
+        public void Init()
+        {
+            // OnInit supplies the banks; the position of each in the array becomes its bank index
+            // in the blocks.
+            MemoryItem[] mapBank = OnInit();
+            this._MemoryStreams = new IMemoryStream[mapBank.Length];
+            List<MemoryBlock> blocks = new List<MemoryBlock>(mapBank.Length * 2);
+            for (int j = 0; j < mapBank.Length; j++)
+            {
+                _MemoryStreams[j] = mapBank[j].Memory;
+                foreach (MemoryBlock block in mapBank[j].Blocks)
+                {
+                    blocks.Add(
+                    new MemoryBlock(
+                    (int)block.BlockAddress,
+                    (int)block.BlockLength,
+                    (int)block._BlockOffset,
+                    (int)(ushort)j));
+                }
+            }
+
+            this._MemoryBlocks = blocks.ToArray();
+
+            #region Lookup Table
+            // The base and end are taken from the first and last block, then the end is widened;
+            // an earlier block starting lower than the first would index before the table.
+            int maximumAddress = this._MemoryBlocks[0].Address;
+            int endAddress = this._MemoryBlocks[this._MemoryBlocks.Length - 1].EndAddress;
+
+            foreach (MemoryBlock block in _MemoryBlocks)
+            {
+                if (endAddress < block.EndAddress)
+                    endAddress = block.EndAddress;
+            }
+
+            _MapOffset = maximumAddress;
+            // The table covers base through end inclusive, one entry per address, so a 0x0000 to
+            // 0x3FFF map needs 16384 entries.
+            _LookupTable = new MemoryBlock[endAddress - maximumAddress + 1];
+
+            // When blocks overlap, the later block in the list wins for that address.
+            for (int i = maximumAddress; i < endAddress; i++)
+            {
+                for (int j = 0; j < _MemoryBlocks.Length; j++)
+                {
+                    if (_MemoryBlocks[j].ContainsAddress(i))
+                    {
+                        try
+                        {
+                            _LookupTable[i - _MapOffset] = _MemoryBlocks[j];
+                        }
+                        catch (Exception e)
+                        {
+                            throw e;
+                        }
+                    }
+
+
+                }
+            }
+            #endregion
+        }
+
+        public virtual byte Read(ushort address)
+        {
+            try
+            {
+                // Addresses are rebased by the lowest mapped address before the table lookup, then
+                // the block offset gives the address within the bank.
+                int offset = address - _MapOffset;
+                MemoryBlock block = _LookupTable[offset];
+                int index = block._BlockIndex;
+                offset = address - block._BlockOffset;
+
+                byte data = _MemoryStreams[index].Read(offset);
+                return data;
+            }
+            catch (Exception ex)
+            {
+                throw ex;
+            }
+        }
+
+        public virtual byte Read(int address)
+        {
+            try
+            {
+                int offset = address - _MapOffset;
+                MemoryBlock block = _LookupTable[offset];
+                int index = block._BlockIndex;
+                offset = address - block._BlockOffset;
+
+                byte data = _MemoryStreams[index].Read(offset);
+                return data;
+            }
+            catch (Exception ex)
+            {
+                throw ex;
+            }
+        }
+
+        public void Read(byte[] buffer, ushort address, ushort count)
+        {
+            // This overload indexes the table with the raw address without subtracting the map
+            // base.
+            MemoryBlock block = _LookupTable[address];
+            int numtowrite = count;
+            int length;
+            int _BlockOffset = block._BlockOffset;
+            int _BlockIndex = block._BlockIndex;
+            int offset = address - _BlockOffset;
+            length = block.GetLength(address, (ushort)numtowrite);
+            _MemoryStreams[(int)_BlockIndex].Read(buffer, offset, length);
+            address += (ushort)length;
+            numtowrite -= length;
+
+            while (numtowrite > 0)
+            {
+                block = _LookupTable[address];
+                length = block.GetLength(address, (ushort)numtowrite);
+                _BlockOffset = block._BlockOffset;
+                _BlockIndex = block._BlockIndex;
+                offset = address - _BlockOffset;
+                _MemoryStreams[(int)_BlockIndex].Read(buffer, offset, length);
+                address += (ushort)length;
+                numtowrite -= length;
+            }
+        }
+
+        public virtual void Write(byte[] buffer, int address, int count)
+        {
+            try
+            {
+                // This overload indexes the table with the raw address without subtracting the map
+                // base.
+                MemoryBlock block = this._LookupTable[address];
+                int numtowrite = count;
+                int length = block.GetLength((ushort)address, (ushort)numtowrite);
+                this._MemoryStreams[(int)block._BlockIndex].Write(buffer, address - block._BlockOffset, numtowrite);
+                address += (ushort)length;
+                numtowrite -= count;
+
+                while (numtowrite > 0)
+                {
+                    block = this._LookupTable[address];
+                    length = block.GetLength((ushort)address, (ushort)numtowrite);
+                    this._MemoryStreams[(int)block._BlockIndex].Write(buffer, address - block._BlockOffset, numtowrite);
+                    address += (ushort)length;
+                    numtowrite -= count;
+                }
+            }
+            catch (Exception ex)
+            {
+                throw ex;
+            }
+
+        }
+
+        public virtual void Write(int address, byte data)
+        {
+            try
+            {
+                // Looks up by the rebased address but subtracts the block offset from the address
+                // truncated to 16 bits.
+                MemoryBlock block = _LookupTable[address - _MapOffset];
+                _MemoryStreams[block.SourceIndex].Write((ushort)address - block._BlockOffset, data);
+            }
+            catch (Exception ex)
+            {
+                throw ex;
+            }
+        }
+
+        /// <summary>
+        /// Called once by Init; must return at least one bank with blocks, since Init reads the
+        /// first block.
+        /// </summary>
+        protected abstract MemoryItem[] OnInit();
+    }
+}

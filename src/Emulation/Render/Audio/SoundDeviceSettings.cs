@@ -1,0 +1,18 @@
+namespace Drarevan.Emulation.Render.Audio
+{
+    /// <summary>
+    /// Base for audio settings; each subclass makes its own render device and its own copy of
+    /// itself.
+    /// </summary>
+    public abstract class SoundDeviceSettings : RenderDeviceSettings<SoundDeviceCapabilities, SoundDeviceSettings, SoundDevice>
+    {
+        public abstract SoundDevice CreateRender();
+        public abstract SoundDeviceSettings Clone();
+
+        protected SoundDeviceSettings(RenderDeviceItem deviceItem)
+            : base(deviceItem, RenderDeviceType.Audio)
+        {
+
+        }
+    }
+}

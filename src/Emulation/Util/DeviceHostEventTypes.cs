@@ -1,0 +1,11 @@
+namespace Drarevan.Emulation.Util
+{
+	public enum DeviceHostEventTypes
+	{
+		
+		/// <summary>
+		/// Value 1 leaves 0 free as a no-event default.
+		/// </summary>
+		FrameRendered = 0x01
+	}
+}

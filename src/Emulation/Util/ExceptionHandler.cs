@@ -1,0 +1,12 @@
+namespace Drarevan.Emulation.Util
+{
+    public class ExceptionHandler
+    {
+        public ExceptionHandler()
+        { 
+            
+        }
+
+        
+    }
+}
