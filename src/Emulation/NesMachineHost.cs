@@ -10,7 +10,6 @@ using Drarevan.Emulation.Render.Video;
 using Drarevan.Emulation.Render;
 using Drarevan.Emulation.Config;
 using Drarevan.Emulation.Cartridge;
-using Drarevan.Emulation.Pads;
 
 namespace Drarevan.Emulation
 {

@@ -88,7 +88,7 @@ namespace Drarevan.Emulation
         #endregion
 
         #region Methods        
-        private void Start()
+        public void Start()
         {
             _CurrentOperationCount = 0;
 
@@ -116,7 +116,7 @@ namespace Drarevan.Emulation
             // reflects the old window.
             if(_Watch.ElapsedMilliseconds > _ResetMilliseconds)
             {
-                _Watch.Reset();
+                _Watch.Restart();
                 _CurrentOperationCount = 0;
             }
 

@@ -1,7 +1,6 @@
 using System;
 using Drarevan.Emulation.Memory;
 using System.IO;
-using Drarevan.Emulation.Cartridge.Merge;
 
 namespace Drarevan.Emulation.Cartridge
 {

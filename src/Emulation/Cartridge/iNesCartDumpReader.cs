@@ -2,7 +2,6 @@ using System;
 using System.Text;
 using System.IO;
 using Drarevan.Emulation.Mappers;
-using Drarevan.Emulation.Cartridge.Merge;
 
 namespace Drarevan.Emulation.Cartridge
 {
@@ -54,7 +53,7 @@ namespace Drarevan.Emulation.Cartridge
 
             // Character data begins after programSize units of 16384 bytes. For example, 2 units
             // with no trainer gives 16 + 32768 = 32784.
-            cartInfo = new CartridgeFileInfo(stream.Name, "iNes", Guid.Empty, (int)file.Length, MapperFactory.GetMapperInfo(mapperType), programSize, characterSize, tableType, flags, startIndex, startIndex + programSize * 16384, 16384, 16384);
+            cartInfo = new CartridgeFileInfo(stream.Name, "iNes", Guid.Empty, (int)file.Length, MapperFactory.GetMapperInfo(mapperType), programSize, characterSize, tableType, flags, startIndex, startIndex + programSize * 16384, 8192, 16384);
 
             return true;
         }

@@ -3,7 +3,6 @@ using Drarevan.Emulation.Render;
 using Drarevan.Emulation.Render.Audio;
 using Drarevan.Emulation.Render.Video;
 using Drarevan.Emulation.Render.Input;
-using Drarevan.Emulation.Render.Config;
 
 namespace Drarevan.Emulation.Config
 {

@@ -3,7 +3,8 @@ namespace Drarevan.Emulation.Mappers
 	using Drarevan.Emulation.Cartridge;
 
 	/// <summary>
-	/// For this mapper, a write to program ROM selects the graphics bank through the value written.
+	/// For this mapper, a write to program ROM selects the 8 KB graphics bank through the value
+	/// written.
 	/// </summary>
 	public class Cnrom : Mapper
 	{
@@ -13,10 +14,11 @@ namespace Drarevan.Emulation.Mappers
 
 		internal override bool OnBankWrite(RomBankType romBank, ushort address, byte romByte)
 		{
-			if (romBank == RomBankType.ProgramRom)
+			if ((romBank & RomBankType.ProgramRom) == RomBankType.ProgramRom)
 			{
-				// The byte written is used directly as the graphics bank index.
-				SwapBank(RomBankType.VideoRom, romByte);
+				// Bank n is the 4 KB halves 2n and 2n + 1.
+				SwapBank(RomBankType.VideoRom, romByte * 2);
+				SwapBank(RomBankType.VideoRomTwo, (romByte * 2) + 1);
 				return true;
 			}
                     

@@ -23,8 +23,7 @@ namespace Drarevan.Emulation.Mappers
         {
             _Mappers.Add(MapperTypeNumber.None, new MapperInformation("None", "No Mapper", typeof(DefaultMapper), MapperTypeNumber.None));
             _Mappers.Add(MapperTypeNumber.UNROM, new MapperInformation("UNROM", "UNROM", typeof(UnromMapper), MapperTypeNumber.UNROM));
-            // CNROM is registered with the UnromMapper type.
-            _Mappers.Add(MapperTypeNumber.CNROM, new MapperInformation("CNROM", "CNROM", typeof(UnromMapper), MapperTypeNumber.CNROM));
+            _Mappers.Add(MapperTypeNumber.CNROM, new MapperInformation("CNROM", "CNROM", typeof(Cnrom), MapperTypeNumber.CNROM));
         }
 
         /// <summary>

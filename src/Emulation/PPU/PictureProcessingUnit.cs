@@ -348,7 +348,7 @@ namespace Drarevan.Emulation.PPU
         {
             set
             {
-                _RegisterSpriteMemoryAddress = value;
+                _CurrentSprRamAddress = value;
             }
         }
 

@@ -478,7 +478,14 @@ namespace Drarevan.Emulation.Processor
 		Break		= 0x10,
 		Reserved	= 0x20,
 		Overflow	= 0x40,
-		Sign		= 0x80
+		Sign		= 0x80,
+
+		// The names the processor uses.
+		Normal		= None,
+		Carry		= CarryFlag,
+		Zero		= ZeroFlag,
+		InterruptsEnabled = InterruptFlag,
+		Signed		= Sign
 	}
 
 	#endregion

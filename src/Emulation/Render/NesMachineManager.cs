@@ -57,8 +57,8 @@ namespace Drarevan.Emulation.Render
                 if (_ShouldRun == false)
                 {
                     // With no machines, pending window messages are pumped, or the thread sleeps
-                    // 60 ms so the loop does not spin.
-                    while (_ShouldRun == false)
+                    // 60 ms so the loop does not spin, until the window has closed.
+                    while (_ShouldRun == false && !_ShouldQuit)
                     {
                         if (PeekMessage.HasMessage == true)
                         {

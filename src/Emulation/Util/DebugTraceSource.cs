@@ -300,6 +300,26 @@ namespace Drarevan.Emulation.Util
             _TotalWrites++;
         }
 
+        /// <summary>
+        /// Writes the message as an error when the condition is false.
+        /// </summary>
+        [Conditional("TRACE")]
+        public void SourceAssert(bool condition, string message)
+        {
+            if (!condition)
+                _Source.TraceEvent(TraceEventType.Error, 0, message);
+        }
+
+        /// <summary>
+        /// Writes the message when the condition is true.
+        /// </summary>
+        [Conditional("TRACE")]
+        public void WriteLineIf(bool condition, string message)
+        {
+            if (condition)
+                _Source.TraceEvent(TraceEventType.Information, 0, message);
+        }
+
         [Conditional("TRACE")]
         public void TraceTransfer(int id, string message, Guid relatedActivityId)
         {

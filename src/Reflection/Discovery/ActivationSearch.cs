@@ -1,7 +1,6 @@
 using System.Runtime.Remoting;
 using System.Runtime.Remoting.Messaging;
 
-using Drarevan.Core.Diagnostics.Tests;
 
 namespace Drarevan.Reflection.Discovery
 { 

@@ -1,7 +1,6 @@
 using System;
 using Drarevan.Emulation.Input;
 using System.Windows.Forms;
-using Drarevan.Emulation.Render.Input.Config;
 
 namespace Drarevan.Emulation.Render.Input.Win32
 {

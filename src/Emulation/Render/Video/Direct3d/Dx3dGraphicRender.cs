@@ -139,7 +139,7 @@ namespace Drarevan.Emulation.Render.Video.Direct3d
             Rectangle rectangle1 = new Rectangle(0, 0, 256, 256);
             using (this._BackgroundSprite = new Sprite(this._RenderDevice))
             {
-                _BackgroundSprite.Begin(SpriteFlags.None);
+                _BackgroundSprite.Begin(Microsoft.DirectX.Direct3D.SpriteFlags.None);
                 _BackgroundSprite.Draw2D(this._BackgroundTexture, rectangle1, new SizeF((float)this.Width, (float)this.Height * 4), new PointF(0, 0), Color.White); 
                 _BackgroundSprite.End(); 
             }            

@@ -1,7 +1,5 @@
 using System.Collections.Generic;
 using Drarevan.Emulation.Render.Video;
-using Drarevan.Emulation.Render.Config;
-using Drarevan.Emulation.Render.Video.DirectDraw.Config;
 using Microsoft.DirectX.DirectDraw;
 
 namespace Drarevan.Emulation.Render.Video.DirectDraw

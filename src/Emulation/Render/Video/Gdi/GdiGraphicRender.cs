@@ -1,6 +1,5 @@
 using System;
 using System.Drawing;
-using Drarevan.Emulation.Render.Config;
 using System.Windows.Forms;
 using System.Drawing.Imaging;
 using System.IO;

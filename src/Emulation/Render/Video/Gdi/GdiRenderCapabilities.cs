@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Drarevan.Emulation.Render.Config;
 using Drarevan.Emulation.Render;
 
 namespace Drarevan.Emulation.Render.Video.Gdi
