@@ -1,0 +1,90 @@
+using System;
+using System.IO;
+using Drarevan.Emulation.Cartridge;
+using Drarevan.Emulation.Input;
+using Drarevan.Emulation.PPU;
+using Drarevan.Emulation.Processor;
+using Drarevan.Emulation.Sound;
+
+namespace Drarevan.Emulation.Tests
+{
+    /// <summary>
+    /// Builds small iNES cartridges from bytes, and the machine parts that run them.
+    /// </summary>
+    internal static class TestCarts
+    {
+        /// <summary>
+        /// Writes an iNES image to a new temporary file: program banks of 16 KB, graphics banks of
+        /// 8 KB, the mapper number in the high nibbles of bytes 6 and 7.
+        /// </summary>
+        public static string Write(byte[] program, byte[] graphics, int mapper)
+        {
+            string path = Path.Combine(TempFolder(), "cart.nes");
+            using (FileStream stream = File.Create(path))
+            {
+                stream.Write(Header(program.Length / 0x4000, graphics.Length / 0x2000, mapper), 0, 16);
+                stream.Write(program, 0, program.Length);
+                stream.Write(graphics, 0, graphics.Length);
+            }
+            return path;
+        }
+
+        public static byte[] Header(int programBanks, int graphicsBanks, int mapper)
+        {
+            return new byte[] { 0x4E, 0x45, 0x53, 0x1A, (byte)programBanks, (byte)graphicsBanks,
+                (byte)((mapper & 0x0F) << 4), (byte)(mapper & 0xF0), 0, 0, 0, 0, 0, 0, 0, 0 };
+        }
+
+        public static string TempFolder()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            return folder;
+        }
+
+        /// <summary>
+        /// A 16 KB bank with the code at its start (0xC000 when it is the last bank), the reset
+        /// vector pointing there and the NMI vector at the given address.
+        /// </summary>
+        public static byte[] ProgramBank(byte[] code, ushort nmi)
+        {
+            byte[] bank = new byte[0x4000];
+            Array.Copy(code, bank, code.Length);
+            bank[0x3FFA] = (byte)nmi;
+            bank[0x3FFB] = (byte)(nmi >> 8);
+            bank[0x3FFC] = 0x00;
+            bank[0x3FFD] = 0xC0;
+            return bank;
+        }
+
+        public static CartridgeFileInfo Info(string path)
+        {
+            CartridgeFileInfo info;
+            Assert(DumpManager.TryGetCartInfo(path, out info));
+            return info;
+        }
+
+        /// <summary>
+        /// The processor and memory map over a cartridge, wired as NesMachine wires them.
+        /// </summary>
+        public static Cpu6502 Cpu(byte[] code, out CpuMemoryMap memory, out PictureProcessingUnit ppu)
+        {
+            CartridgeSlot slot = new CartridgeSlot();
+            slot.LoadCart(Info(Write(ProgramBank(code, 0xC000), new byte[0x2000], 0)));
+            slot.Init();
+            ppu = new PictureProcessingUnit(slot);
+            ppu.Init();
+            memory = new CpuMemoryMap(slot, ppu, new SoundController(), new ControllerIO());
+            memory.Init();
+            Cpu6502 cpu = new Cpu6502(memory);
+            cpu.SetInterrupt(InterruptType.Reset);
+            return cpu;
+        }
+
+        private static void Assert(bool condition)
+        {
+            if (!condition)
+                throw new InvalidOperationException("The test cartridge could not be read.");
+        }
+    }
+}
