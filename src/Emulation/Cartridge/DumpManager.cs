@@ -117,8 +117,9 @@ namespace Drarevan.Emulation.Cartridge
         }
 
         /// <summary>
-        /// Files that no reader recognizes are left out of the result. The capacity only reserves
-        /// room for every file; it does not promise that many entries.
+        /// Files that no reader recognizes are left out of the result, and the handler, when given,
+        /// is called once for each cart found. The capacity only reserves room for every file; it
+        /// does not promise that many entries.
         /// </summary>
         public static CartridgeFileInfoCollection ScanFiles(String[] files, CartFoundHandler cartFoundHandler)
         {
@@ -131,6 +132,9 @@ namespace Drarevan.Emulation.Cartridge
                 if(TryGetCartInfo(files[i], out cartInfo))
                 {
                     result.Add(cartInfo);
+
+                    if(cartFoundHandler != null)
+                        cartFoundHandler(cartInfo);
                 }
 
             }

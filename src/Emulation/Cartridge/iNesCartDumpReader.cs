@@ -69,19 +69,59 @@ namespace Drarevan.Emulation.Cartridge
         }
 
 
+        /// <summary>
+        /// Writes the header, then the trainer when there is one, the program banks and the
+        /// graphics banks, read from the cart's file.
+        /// </summary>
         protected override void OnWrite(Cart cart, Stream stream)
         {
-            WriteHeader(cart.FileInfo, stream);
+            CartridgeFileInfo fileInfo = cart.FileInfo;
+            WriteHeader(fileInfo, stream);
+
+            using(FileStream source = new FileStream(fileInfo.FullPath, FileMode.Open, FileAccess.Read, FileShare.Read))
+            {
+                if(fileInfo.HasTrainer)
+                    CopyBlock(source, _RomStartOffsetWithoutTrainer, 512, stream);
+
+                for(int i = 0; i < fileInfo.PrgRomBankCount; i++)
+                    CopyBlock(source, fileInfo.GetOffset(RomBankType.ProgramRom, i), 0x4000, stream);
+
+                for(int i = 0; i < fileInfo.ChrRomBankCount; i++)
+                    CopyBlock(source, fileInfo.GetOffset(RomBankType.VideoRom, i), 0x2000, stream);
+            }
         }
 
+        /// <summary>
+        /// The signature "NES" and 0x1A, the bank counts, the flags with the mapper's low nibble in
+        /// byte 6, the mapper's high nibble in byte 7, the RAM bank count and the PAL bit in byte 9.
+        /// </summary>
         protected void WriteHeader(CartridgeFileInfo fileInfo, Stream stream)
         {
-            Byte[] headerBytes = BitConverter.GetBytes(RomHeader);
+            int mapper = (int)(fileInfo.MapperInformation.MapperTypeNumber & ~MapperTypeNumber.Unsupported);
+            int flags = (fileInfo.UseVerticalMirroring ? (int)RomFlags.MirrorOption : 0) |
+                (fileInfo.HasBatteryPackRam ? (int)RomFlags.BatteryPackRam : 0) |
+                (fileInfo.HasTrainer ? (int)RomFlags.TrainerOption : 0) |
+                (fileInfo.UseFourScreenMirroring ? (int)RomFlags.FourScreenOption : 0);
 
             byte[] block = new byte[16];
+            Encoding.ASCII.GetBytes("NES", 0, 3, block, 0);
+            block[3] = 0x1A;
+            block[4] = (byte)fileInfo.PrgRomBankCount;
+            block[5] = (byte)fileInfo.ChrRomBankCount;
+            block[6] = (byte)(flags | ((mapper & 0x0F) << 4));
+            block[7] = (byte)(mapper & 0xF0);
+            block[8] = (byte)fileInfo.RamBankCount;
+            block[9] = (byte)(fileInfo.IsPal ? 1 : 0);
 
-            // Only the 16 header bytes are written.
             stream.Write(block, 0, _RomStartOffsetWithoutTrainer);
+        }
+
+        private static void CopyBlock(Stream source, int offset, int count, Stream destination)
+        {
+            byte[] block = new byte[count];
+            source.Seek(offset, SeekOrigin.Begin);
+            source.Read(block, 0, count);
+            destination.Write(block, 0, count);
         }
     }
 }
