@@ -50,28 +50,38 @@ namespace Drarevan.Emulation.Config
 
 
 		/// <summary>
-		/// Opens the configuration file in user isolated storage, or creates it when it is missing;
-		/// it always returns null.
+		/// Opens the configuration file in user isolated storage, or creates it when it is missing,
+		/// and returns the store read from it: an empty store for a new file.
 		/// </summary>
 		public static NesConfigurationStore LoadUserConfiguration() 
 		{
             IsolatedStorageFile isoFile;
 			NesConfigurationStore config;
+			IsolatedStorageFileStream stream;
 			isoFile = IsolatedStorageFile.GetUserStoreForApplication();
 				
 			try { 
-				new IsolatedStorageFileStream(NesConfigurationStore.DefaultFileName, FileMode.Open, isoFile);
+				stream = new IsolatedStorageFileStream(NesConfigurationStore.DefaultFileName, FileMode.Open, isoFile);
 			} catch (System.IO.FileNotFoundException) {
-				new IsolatedStorageFileStream(NesConfigurationStore.DefaultFileName, FileMode.CreateNew, isoFile);
+				stream = new IsolatedStorageFileStream(NesConfigurationStore.DefaultFileName, FileMode.CreateNew, isoFile);
 			} catch (Exception ext) {
 				throw ext; 
 			}
-            return null; 
+
+			config = new NesConfigurationStore();
+			using (stream)
+				config.Read(stream, NesConfigurationStore.DefaultFileName, isoFile.Scope);
+            return config; 
 		}
 
+        /// <summary>
+        /// A new store holding the default profile.
+        /// </summary>
         public static NesConfigurationStore CreateNewConfiguration()
         { 
-            return null; 
+            NesConfigurationStore config = new NesConfigurationStore();
+            config.Add(Default);
+            return config; 
         }
 
 

@@ -3,6 +3,7 @@ using Drarevan.Emulation.Render;
 using Drarevan.Emulation.Render.Audio;
 using Drarevan.Emulation.Render.Video;
 using Drarevan.Emulation.Render.Input;
+using Drarevan.Emulation.Util;
 
 namespace Drarevan.Emulation.Config
 {
@@ -77,9 +78,12 @@ namespace Drarevan.Emulation.Config
 
         #region ICloneable Members
 
+        /// <summary>
+        /// A deep copy: the copy shares no settings object with this profile.
+        /// </summary>
         public NesConfigurationProfile Clone()
         {
-            throw new Exception ("The method or operation is not implemented.");
+            return SerializationHelper.Clone(this) as NesConfigurationProfile;
         }
 
         object ICloneable.Clone()

@@ -4,7 +4,9 @@ using System.Collections.Generic;
 using System.IO;
 using System.IO.Compression;
 using System.IO.IsolatedStorage;
+using System.Runtime.Serialization.Formatters.Binary;
 using System.Security.Cryptography;
+using System.Text;
 
 namespace Drarevan.Emulation.Config
 {
@@ -45,9 +47,9 @@ namespace Drarevan.Emulation.Config
 		{
 			string dir = Path.GetDirectoryName(typeof(NesConfigurationManager).Assembly.Location) ;
 			
-			_NameTableImageOutputPath = dir + @"\Name Table\" ;
-			_PatternTableOutputPath = dir + @"\Pattern Tables\" ;
-			_LastRomFilepath = dir +  @"\Test Roms\" ;
+			_NameTableImageOutputPath = Path.Combine(dir, "Name Table") + Path.DirectorySeparatorChar;
+			_PatternTableOutputPath = Path.Combine(dir, "Pattern Tables") + Path.DirectorySeparatorChar;
+			_LastRomFilepath = Path.Combine(dir, "Test Roms") + Path.DirectorySeparatorChar;
 
 			// Each folder is created on its own, so a failure for one does not stop the others,
 			// and the constructor never throws because of folder creation.
@@ -201,23 +203,63 @@ namespace Drarevan.Emulation.Config
 			}
 		}
 
+		/// <summary>
+		/// Writes the store back to the isolated-storage file it was read from.
+		/// </summary>
 		public void Save()
 		{ 
-			
+			using (IsolatedStorageFile isoFile = IsolatedStorageFile.GetUserStoreForApplication())
+			using (Stream stream = new IsolatedStorageFileStream(_FileName, FileMode.Create, isoFile))
+				Write(stream);
 		}
 
         public void Save(string fileName)
         {
-            
+            using (Stream stream = File.Create(fileName))
+                Write(stream);
+        }
+
+        /// <summary>
+        /// The header, then the profiles.
+        /// </summary>
+        private void Write(Stream stream)
+        {
+            byte[] header = Encoding.ASCII.GetBytes(ProfileHeader);
+            stream.Write(header, 0, header.Length);
+            new BinaryFormatter().Serialize(stream, _Profiles.ToArray());
         }
 
         private void Read(string fileName)
 		{ 
-			
+			using (Stream stream = File.OpenRead(fileName))
+				Read(stream);
 		}
 
+		/// <summary>
+		/// Adds the profiles of a stream that Save wrote; an empty stream holds none, and a stream
+		/// that does not start with the header is refused.
+		/// </summary>
 		private void Read(Stream stream)
 		{ 
+			if (stream.Length == 0)
+				return;
+
+			byte[] header = Encoding.ASCII.GetBytes(ProfileHeader);
+			byte[] read = new byte[header.Length];
+			if (stream.Read(read, 0, read.Length) != read.Length || Encoding.ASCII.GetString(read) != ProfileHeader)
+				throw new InvalidDataException("The stream does not start with the profile header !");
+
+			_Profiles.AddRange((NesConfigurationProfile[])new BinaryFormatter().Deserialize(stream));
+		}
+
+		/// <summary>
+		/// Reads the store from a file of the user's isolated storage, which Save() writes back.
+		/// </summary>
+		internal void Read(IsolatedStorageFileStream stream, string fileName, IsolatedStorageScope scope)
+		{
+			_FileName = fileName;
+			_Scope = scope;
+			Read(stream);
 		}
 
 
@@ -263,12 +305,11 @@ namespace Drarevan.Emulation.Config
 		}
 
 		/// <summary>
-		/// Always throws, so code that relies on ICollection.CopyTo (such as List constructors or
-		/// ToArray) cannot copy this store.
+		/// Copies the profiles in order into the array from arrayIndex on.
 		/// </summary>
 		public void CopyTo(NesConfigurationProfile[] array, int arrayIndex)
 		{
-			throw new Exception("The method or operation is not implemented."); 
+			_Profiles.CopyTo(array, arrayIndex); 
 		}
 
 		public bool Remove(NesConfigurationProfile item)

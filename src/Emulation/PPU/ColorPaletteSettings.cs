@@ -7,6 +7,7 @@ namespace Drarevan.Emulation.PPU
     /// <summary>
     /// Holds the 64 console colours as ARGB integers, indexed by the console's 6-bit colour number.
     /// </summary>
+    [Serializable]
     public class ColorPaletteSettings
     {
         public const int TotalColors = 64;

@@ -41,12 +41,13 @@ namespace Drarevan.Emulation.PPU
 
         public void Read(byte[] buffer, int address, int count)
         {
-            throw new Exception ("The method or operation is not implemented.");
+            // Always copies into the start of the destination buffer.
+            Buffer.BlockCopy(_PaletteBytes, address, buffer, 0, count);
         }
 
         public void Write(byte[] buffer, int address, int count)
         {
-            throw new Exception ("The method or operation is not implemented.");
+            Buffer.BlockCopy(buffer, 0, _PaletteBytes, address, count);
         }
 
         public void Write(int address, byte romByte)

@@ -61,9 +61,13 @@ namespace Drarevan.Emulation.Render
 
         #region IEquatable<RenderSettings> Members
 
+        /// <summary>
+        /// Equal when the graphics, audio and input settings are each equal.
+        /// </summary>
         public bool Equals(RenderSettings other)
         {
-            throw new Exception ("The method or operation is not implemented.");
+            return other != null && _GraphicsSettings.Equals(other._GraphicsSettings) &&
+                _AudioSettings.Equals(other._AudioSettings) && _InputSettings.Equals(other._InputSettings);
         }
 
         #endregion

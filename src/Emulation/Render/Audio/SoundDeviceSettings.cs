@@ -4,6 +4,7 @@ namespace Drarevan.Emulation.Render.Audio
     /// Base for audio settings; each subclass makes its own render device and its own copy of
     /// itself.
     /// </summary>
+    [System.Serializable]
     public abstract class SoundDeviceSettings : RenderDeviceSettings<SoundDeviceCapabilities, SoundDeviceSettings, SoundDevice>
     {
         public abstract SoundDevice CreateRender();

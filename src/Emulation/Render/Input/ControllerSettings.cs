@@ -2,6 +2,7 @@ namespace Drarevan.Emulation.Render.Input
 {
     using Drarevan.Emulation.Input;
 
+	[System.Serializable]
 	public abstract class ControllerSettings : RenderDeviceSettings<ControllerDeviceCapabilities, ControllerSettings, ControllerDeviceManager>
 	{
 		/// <summary>

@@ -9,6 +9,7 @@ namespace Drarevan.Emulation.Render.Video
     /// Base for video output settings: holds the full-screen flag, the lazily built palette and the
     /// control styles for the drawing surface.
     /// </summary>
+    [System.Serializable]
     public abstract class GraphicRenderSettings : RenderDeviceSettings<GraphicRenderCapabilities, GraphicRenderSettings, GraphicRender>
     {
         #region --- Constructors. ---

@@ -6,6 +6,7 @@ namespace Drarevan.Emulation.Render.Video
     /// <summary>
     /// Set structure that holds information about the resolution and video mode settings. This structure is immutable.
     /// </summary>
+    [Serializable]
     public struct ResolutionDepthSettings
     {
         #region Fields

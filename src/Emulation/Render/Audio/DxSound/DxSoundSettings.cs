@@ -1,12 +1,14 @@
 using System;
 using Drarevan.Emulation.Render.Audio;
 using Drarevan.Emulation.Render;
+using Drarevan.Emulation.Util;
 
 namespace Drarevan.Emulation.Render.Audio.DxSound
 {
     /// <summary>
     /// DirectSound output settings.
     /// </summary>
+    [Serializable]
     public class DxSoundSettings : SoundDeviceSettings
     {
         #region --- Constructor. ---
@@ -20,17 +22,24 @@ namespace Drarevan.Emulation.Render.Audio.DxSound
 
         public override SoundDeviceSettings Clone()
         {
-            throw new Exception("The method or operation is not implemented.");
+            return SerializationHelper.Clone(this) as SoundDeviceSettings;
         }
 
+        /// <summary>
+        /// Valid when the device is the capabilities' default device.
+        /// </summary>
         public override bool IsValid()
         {
-            throw new Exception("The method or operation is not implemented.");
+            return Capabilities.DefaultDevice.Name == DeviceName;
         }
 
+        /// <summary>
+        /// Equal when both use the same device.
+        /// </summary>
         public override bool Equals(SoundDeviceSettings other)
         {
-            throw new Exception("The method or operation is not implemented.");
+            DxSoundSettings settings = other as DxSoundSettings;
+            return settings != null && settings.DeviceName == DeviceName && object.Equals(settings.DeviceId, DeviceId);
         }
 
         /// <summary>
@@ -48,7 +57,7 @@ namespace Drarevan.Emulation.Render.Audio.DxSound
 
         public override SoundDeviceCapabilities Capabilities
         {
-            get { throw new Exception("The method or operation is not implemented."); }
+            get { return new DxSoundCapabilities(); }
         }
 
         #endregion

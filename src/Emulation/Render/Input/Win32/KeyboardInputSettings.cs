@@ -4,6 +4,7 @@ using System.Windows.Forms;
 
 namespace Drarevan.Emulation.Render.Input.Win32
 {
+    [Serializable]
     public class KeyboardInputSettings : ControllerSettings
     {
         #region Fields
@@ -33,17 +34,33 @@ namespace Drarevan.Emulation.Render.Input.Win32
 
         public override ControllerSettings Clone()
         {
-            throw new Exception ("The method or operation is not implemented.");
+            return base.Clone();
         }
 
+        /// <summary>
+        /// Valid when each of player one's eight buttons has a key.
+        /// </summary>
         public override bool IsValid()
         {
-            throw new Exception ("The method or operation is not implemented.");
+            return Array.IndexOf(_NesInputKeys, 0, 0, 8) < 0;
         }
 
+        /// <summary>
+        /// Equal when both use the same device and the same key map.
+        /// </summary>
         public override bool Equals(ControllerSettings other)
         {
-            throw new Exception ("The method or operation is not implemented.");
+            KeyboardInputSettings settings = other as KeyboardInputSettings;
+            if (settings == null || settings.DeviceName != DeviceName || !object.Equals(settings.DeviceId, DeviceId))
+                return false;
+
+            for (int i = 0; i < _NesInputKeys.Length; i++)
+            {
+                if (_NesInputKeys[i] != settings._NesInputKeys[i])
+                    return false;
+            }
+
+            return true;
         }
 
         public override ControllerDeviceManager CreateDevice()

@@ -10,6 +10,7 @@ namespace Drarevan.Emulation.Render.Video.Direct3d
     /// Direct3D video settings: chooses creation flags from the adapter caps and supplies fixed
     /// present parameters.
     /// </summary>
+    [Serializable]
     public class Dx3dRenderSettings : GraphicRenderSettings
     {
         #region --- Constructors. ---
@@ -112,9 +113,12 @@ namespace Drarevan.Emulation.Render.Video.Direct3d
         #region --- Overrides. ---
         #region Overrides of GraphicRenderSettings
 
+        /// <summary>
+        /// Valid when the device item holds the adapter's details, as DeviceIndex needs.
+        /// </summary>
         public override bool IsValid()
         {
-            throw new Exception("The method or operation is not implemented.");
+            return DeviceItem.Id is AdapterDetails;
         }
 
         public override GraphicRenderCapabilities Capabilities

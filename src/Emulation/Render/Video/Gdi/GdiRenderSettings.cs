@@ -12,6 +12,7 @@ namespace Drarevan.Emulation.Render.Video.Gdi
     /// GDI/DirectDraw video settings, tied to a particular device when the device item holds a
     /// Guid.
     /// </summary>
+    [Serializable]
     public class GdiRenderSettings : GraphicRenderSettings
     {
         #region --- Constructor. ---
