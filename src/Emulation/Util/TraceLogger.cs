@@ -1,5 +1,6 @@
 using System;
 using System.Diagnostics;
+using System.IO;
 using System.Security.Permissions;
 using System.Windows.Forms;
 
@@ -15,7 +16,8 @@ namespace Drarevan.Emulation.Util
         {
             // Every file of one run shares this prefix, such as Logs\nes.ddMMyy.HHmmss.Ppu.log.
             // The Logs folder is used as a relative path.
-            String normalFormat = "Logs\\nes." + DateTime.Now.ToString("ddMMyy.HHmmss.");
+            String normalFormat = Path.Combine("Logs", "nes.") + DateTime.Now.ToString("ddMMyy.HHmmss.");
+            Directory.CreateDirectory("Logs");
 			Trace.Listeners.Add( new TextWriterTraceListener(normalFormat + @"trace.log") );
             // Flushes after every write, so the logs stay complete even if the process dies.
             Trace.AutoFlush = true;

@@ -158,14 +158,26 @@ namespace Drarevan.Reflection.Discovery
         } 
         #endregion
 
+        /// <summary>
+        /// Pairs each type that FindTypes() finds with its public members.
+        /// </summary>
         public IList<KeyValuePair<Type, IList<MemberInfo >>> FindMembers()
         {
-            throw new Exception("The method or operation is not implemented."); 
+            List<KeyValuePair<Type, IList<MemberInfo>>> result = new List<KeyValuePair<Type, IList<MemberInfo>>>();
+            foreach (Type type in FindTypes())
+                result.Add(new KeyValuePair<Type, IList<MemberInfo>>(type, type.GetMembers()));
+            return result;
         }
 
+        /// <summary>
+        /// Pairs each type found in the assemblies with the attributes declared on it.
+        /// </summary>
         public IList<KeyValuePair<Type, IList<Attribute >>> FindAttributes(Assembly[] assemblies)
         {
-            throw new Exception("The method or operation is not implemented."); 
+            List<KeyValuePair<Type, IList<Attribute>>> result = new List<KeyValuePair<Type, IList<Attribute>>>();
+            foreach (Type type in FindTypes(assemblies))
+                result.Add(new KeyValuePair<Type, IList<Attribute>>(type, Attribute.GetCustomAttributes(type, false)));
+            return result;
         }
 
         /// <summary>
@@ -192,7 +204,8 @@ namespace Drarevan.Reflection.Discovery
 
         /// <summary>
         /// Each delegate in a multicast filter is tested separately; a match stops the filters for
-        /// that assembly. The list that comes back is always empty.
+        /// that assembly, and the assembly's types that pass the search criteria are added to the
+        /// list. With no filter, every assembly is searched.
         /// </summary>
         private IList<Type> FindTypes(Assembly[] assemblies, Predicate<Assembly> assemblyFilters)
         {
@@ -215,6 +228,9 @@ namespace Drarevan.Reflection.Discovery
                             if(!continueRun)break;
                         }
                     }
+
+                    if (filters.Length == 0 || !continueRun)
+                        FindTypes(delegate(Type[] found, object state) { types.AddRange(found); return true; }, _SearchCriteria, assemblies[i], null);
                 }
 
                 return types; 
