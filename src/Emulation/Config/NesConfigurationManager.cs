@@ -50,7 +50,8 @@ namespace Drarevan.Emulation.Config
 
 
 		/// <summary>
-		/// Opens the configuration file in user isolated storage, or creates it when it is missing,
+		/// Opens the configuration file in the user's isolated storage of this assembly (a store for
+		/// the application exists only for deployed applications), or creates it when it is missing,
 		/// and returns the store read from it: an empty store for a new file.
 		/// </summary>
 		public static NesConfigurationStore LoadUserConfiguration() 
@@ -58,7 +59,7 @@ namespace Drarevan.Emulation.Config
             IsolatedStorageFile isoFile;
 			NesConfigurationStore config;
 			IsolatedStorageFileStream stream;
-			isoFile = IsolatedStorageFile.GetUserStoreForApplication();
+			isoFile = IsolatedStorageFile.GetUserStoreForAssembly();
 				
 			try { 
 				stream = new IsolatedStorageFileStream(NesConfigurationStore.DefaultFileName, FileMode.Open, isoFile);

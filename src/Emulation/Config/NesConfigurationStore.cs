@@ -208,7 +208,7 @@ namespace Drarevan.Emulation.Config
 		/// </summary>
 		public void Save()
 		{ 
-			using (IsolatedStorageFile isoFile = IsolatedStorageFile.GetUserStoreForApplication())
+			using (IsolatedStorageFile isoFile = IsolatedStorageFile.GetUserStoreForAssembly())
 			using (Stream stream = new IsolatedStorageFileStream(_FileName, FileMode.Create, isoFile))
 				Write(stream);
 		}
@@ -229,7 +229,7 @@ namespace Drarevan.Emulation.Config
             new BinaryFormatter().Serialize(stream, _Profiles.ToArray());
         }
 
-        private void Read(string fileName)
+        internal void Read(string fileName)
 		{ 
 			using (Stream stream = File.OpenRead(fileName))
 				Read(stream);
