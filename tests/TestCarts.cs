@@ -8,6 +8,14 @@ using Drarevan.Emulation.Sound;
 
 namespace Drarevan.Emulation.Tests
 {
+    internal class TestParts
+    {
+        public readonly ControllerIO Controller = new ControllerIO();
+        public PictureProcessingUnit Ppu;
+        public CpuMemoryMap Memory;
+        public Cpu6502 Cpu;
+    }
+
     /// <summary>
     /// Builds small iNES cartridges from bytes, and the machine parts that run them.
     /// </summary>
@@ -65,20 +73,22 @@ namespace Drarevan.Emulation.Tests
         }
 
         /// <summary>
-        /// The processor and memory map over a cartridge, wired as NesMachine wires them.
+        /// The processor, memory map, picture unit and controllers over a mapper-0 cartridge of the
+        /// given code, wired as NesMachine wires them; the processor takes the reset vector first.
         /// </summary>
-        public static Cpu6502 Cpu(byte[] code, out CpuMemoryMap memory, out PictureProcessingUnit ppu)
+        public static TestParts Parts(byte[] code)
         {
+            TestParts parts = new TestParts();
             CartridgeSlot slot = new CartridgeSlot();
             slot.LoadCart(Info(Write(ProgramBank(code, 0xC000), new byte[0x2000], 0)));
             slot.Init();
-            ppu = new PictureProcessingUnit(slot);
-            ppu.Init();
-            memory = new CpuMemoryMap(slot, ppu, new SoundController(), new ControllerIO());
-            memory.Init();
-            Cpu6502 cpu = new Cpu6502(memory);
-            cpu.SetInterrupt(InterruptType.Reset);
-            return cpu;
+            parts.Ppu = new PictureProcessingUnit(slot);
+            parts.Ppu.Init();
+            parts.Memory = new CpuMemoryMap(slot, parts.Ppu, new SoundController(), parts.Controller);
+            parts.Memory.Init();
+            parts.Cpu = new Cpu6502(parts.Memory);
+            parts.Cpu.SetInterrupt(InterruptType.Reset);
+            return parts;
         }
 
         private static void Assert(bool condition)
