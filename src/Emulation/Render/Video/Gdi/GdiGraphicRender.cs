@@ -40,13 +40,15 @@ namespace Drarevan.Emulation.Render.Video.Gdi
 
             // The bitmap is sent through a BMP round trip, then Pink is made transparent, so Pink
             // pixels let the background fill show through.
-            _NameTableImage = Image.FromStream(stream) as Bitmap;
+            // The copy is drawn and dropped; the name table bitmap is locked again next frame.
+            using (Bitmap frame = Image.FromStream(stream) as Bitmap)
+            {
+                frame.MakeTransparent(Color.Pink);
 
-            _NameTableImage.MakeTransparent(Color.Pink);
-
-            // Drawing goes to the back buffer first and is copied to the window in one step.
-            _BackBufferGraphics.FillRectangle(new SolidBrush(Ppu.BackgroundColor), RenderArea);
-            _BackBufferGraphics.DrawImage(_NameTableImage, 0, 0, SurfaceControl.Width, SurfaceControl.Height);
+                // Drawing goes to the back buffer first and is copied to the window in one step.
+                _BackBufferGraphics.FillRectangle(new SolidBrush(Ppu.BackgroundColor), RenderArea);
+                _BackBufferGraphics.DrawImage(frame, 0, 0, SurfaceControl.Width, SurfaceControl.Height);
+            }
 
             _ScreenGraphics.DrawImage(_FrameBuffer, new Point(0, 0));
         }
