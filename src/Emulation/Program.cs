@@ -23,7 +23,13 @@ namespace Drarevan.Emulation
 
             string fileName = Path.GetFullPath(args[0]);
             CartridgeFileInfo cartInfo;
-            if (!File.Exists(fileName) || !DumpManager.TryGetCartInfo(fileName, out cartInfo))
+            if (!File.Exists(fileName))
+            {
+                Console.WriteLine("{0} does not exist.", args[0]);
+                return 1;
+            }
+
+            if (!DumpManager.TryGetCartInfo(fileName, out cartInfo))
             {
                 Console.WriteLine("{0} is not a cartridge this program can read.", args[0]);
                 return 1;
