@@ -53,15 +53,5 @@ namespace Drarevan.Emulation.Render
             _EventType = eventType;
             _Host = host;
         }
-
-        public MachineHostEventType EventType
-        {
-            get { return _EventType; }
-        }
-
-        public NesMachineHost Host
-        {
-            get { return _Host; }
-        }
     }
 }

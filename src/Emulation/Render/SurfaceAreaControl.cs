@@ -8,17 +8,9 @@ namespace Drarevan.Emulation.Render
     /// </summary>
     public class SurfaceAreaControl : Control
     {
-        private readonly NesMachineHost _Host;
-
         public SurfaceAreaControl(NesMachineHost host, NesConfigurationProfile profile)
         {
-            _Host = host;
             SetStyle(profile.GraphicsSettings.SurfaceControlStyle, true);
-        }
-
-        public NesMachineHost Host
-        {
-            get { return _Host; }
         }
     }
 }

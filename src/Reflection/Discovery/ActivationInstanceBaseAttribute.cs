@@ -19,25 +19,5 @@ namespace Drarevan.Reflection.Discovery
             _AttributeType = attributeType;
             _AllowConfig = allowConfig;
         }
-
-        public string InstanceName
-        {
-            get { return _InstanceName; }
-        }
-
-        public Type InstanceType
-        {
-            get { return _InstanceType; }
-        }
-
-        public ActivationAttributeType AttributeType
-        {
-            get { return _AttributeType; }
-        }
-
-        public bool AllowConfig
-        {
-            get { return _AllowConfig; }
-        }
     }
 }
