@@ -1,5 +1,6 @@
 using System;
 using System.Drawing;
+using System.Linq;
 using System.Windows.Forms;
 using Drarevan.Emulation.Config;
 using Drarevan.Emulation.Render;
@@ -85,6 +86,32 @@ namespace Drarevan.Emulation.Tests
 
                 Assert.InRange(host.Fps, 50f, 70f);
                 host.Close();
+            }
+        }
+    
+        [Fact]
+        public void Closing_the_window_ends_the_message_loop_when_no_machine_is_left()
+        {
+            using (NesMachineManager<HostForm> manager = new NesMachineManager<HostForm>())
+            using (Timer timer = new Timer())
+            {
+                manager.Start();
+                HostForm form = Application.OpenForms.OfType<HostForm>().Last();
+                int ticks = 0;
+                // A second tick would add a machine, which ends the loop even when closing does not.
+                timer.Tick += delegate
+                {
+                    if (++ticks == 1)
+                        form.Close();
+                    else
+                        manager.CreateMachine();
+                };
+                timer.Interval = 100;
+                timer.Start();
+
+                manager.Run();
+
+                Assert.Equal(1, ticks);
             }
         }
     }
