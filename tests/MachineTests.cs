@@ -90,6 +90,39 @@ namespace Drarevan.Emulation.Tests
         }
     
         [Fact]
+        public void The_started_window_shows_the_cartridge_from_its_top_left_corner_until_it_is_closed()
+        {
+            string path = TestCarts.Write(TestCarts.ProgramBank(PictureCode, 0xC07C), PictureGraphics(), 0);
+            int corner = 0;
+
+            using (Timer timer = new Timer())
+            {
+                int ticks = 0;
+                timer.Tick += delegate
+                {
+                    if (++ticks < 10)
+                        return;
+                    timer.Stop();
+                    Form window = Application.OpenForms.OfType<MainForm>().Last();
+                    Point origin = window.PointToScreen(Point.Empty);
+                    using (Bitmap screen = new Bitmap(1, 1))
+                    {
+                        using (Graphics graphics = Graphics.FromImage(screen))
+                            graphics.CopyFromScreen(origin, Point.Empty, screen.Size);
+                        corner = screen.GetPixel(0, 0).ToArgb();
+                    }
+                    window.Close();
+                };
+                timer.Interval = 100;
+                timer.Start();
+
+                Assert.Equal(0, Program.Main(new[] { path }));
+            }
+
+            Assert.Equal(Color.FromArgb(0xDB, 0x2B, 0x00).ToArgb(), corner);
+        }
+
+        [Fact]
         public void Closing_the_window_ends_the_message_loop_when_no_machine_is_left()
         {
             using (NesMachineManager<HostForm> manager = new NesMachineManager<HostForm>())

@@ -55,7 +55,7 @@ namespace Drarevan.Emulation
     }
 
     /// <summary>
-    /// The main window: when it loads, it creates the machine, loads the cartridge the program was
+    /// The main window: once it is shown, it creates the machine, loads the cartridge the program was
     /// started with and starts it.
     /// </summary>
     public class MainForm : HostForm
@@ -67,9 +67,13 @@ namespace Drarevan.Emulation
             ClientSize = new System.Drawing.Size(512, 480);
         }
 
-        protected override void OnLoad(EventArgs e)
+        /// <summary>
+        /// The renderer reads the window's place on the screen when its device is created, so the
+        /// machine is created once the window is shown and placed, not when it loads.
+        /// </summary>
+        protected override void OnShown(EventArgs e)
         {
-            base.OnLoad(e);
+            base.OnShown(e);
             Text = StartCart.FileName;
 
             NesMachineHost host = NesHost.CreateMachine(NesConfigurationManager.Default, this, MachineHostFlags.Default);
