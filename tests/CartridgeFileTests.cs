@@ -40,6 +40,11 @@ namespace Drarevan.Emulation.Tests
             string copy = Path.Combine(TestCarts.TempFolder(), "copy.nes");
 
             DumpManager.Convert(DumpManager.LoadCart(source), new iNesCartDumpReader(), copy);
+            using (File.Open(source, FileMode.Open, FileAccess.ReadWrite, FileShare.None)) { }   // loading let go of the file
+            string second = Path.Combine(TestCarts.TempFolder(), "copy.nes");
+            File.Copy(copy, second);
+            using (File.OpenRead(copy))
+                Assert.True(CartDumpReaderWriter.FileBinaryCompare(copy, second));   // read-only opens
 
             CartridgeFileInfo info = TestCarts.Info(copy);
             Assert.Equal(2, info.PrgRomBankCount);
@@ -67,6 +72,7 @@ namespace Drarevan.Emulation.Tests
             CartridgeSlot slot = new CartridgeSlot();
             slot.LoadCart(TestCarts.Info(cart));
             slot.Init();
+            Assert.False(slot.CurrentMapper.GameCart.IsOpen);   // closed once its banks are read
 
             slot.CurrentMapper.WritePatternImages();
 

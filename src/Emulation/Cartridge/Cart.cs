@@ -47,10 +47,10 @@ namespace Drarevan.Emulation.Cartridge
 
         internal void CloseCart()
         {
-            // The stream is closed but the field stays set, so IsOpen still reports true after
-            // CloseCart.
+            // The field is cleared with the stream, so IsOpen reports false after CloseCart.
             if (_CartStream != null)
                 _CartStream.Close();
+            _CartStream = null;
         }
 
         /// <summary>

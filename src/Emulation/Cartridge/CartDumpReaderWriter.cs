@@ -53,8 +53,8 @@ namespace Drarevan.Emulation.Cartridge
                 return true;
 
             int firstByte, secondByte;
-            var fs1 = new FileStream(file1, FileMode.Open);
-            var fs2 = new FileStream(file2, FileMode.Open);
+            var fs1 = new FileStream(file1, FileMode.Open, FileAccess.Read, FileShare.Read);
+            var fs2 = new FileStream(file2, FileMode.Open, FileAccess.Read, FileShare.Read);
 
 
             if (fs1.Length != fs2.Length)

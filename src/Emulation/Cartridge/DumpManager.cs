@@ -68,6 +68,9 @@ namespace Drarevan.Emulation.Cartridge
                 }
             }
 
+            // The cart opens its file again when it is read, so the stream is closed here.
+            stream.Close();
+
             // This is reached when no registered reader both recognized and loaded the file.
             if(result == null)
                 throw new UnsupportedCartridgeFormatException(fileName);

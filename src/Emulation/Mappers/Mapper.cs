@@ -49,6 +49,7 @@ namespace Drarevan.Emulation.Mappers
             // An image that already exists is never overwritten.
             if (!File.Exists(path))
                 image.Save(path, ImageFormat.Bmp);
+            image.Dispose();
         }
 
         protected Mapper(string mapperName, string mapperDescription, MapperTypeNumber mapperTypeNumber)
