@@ -63,6 +63,9 @@ namespace Drarevan.Emulation.Tests
             Assert.Equal(0x10, graphicsOne.Read(0));
             Assert.Equal(0x20, graphicsTwo.Read(0));
             Assert.Equal(0, slot.CurrentMapper.PrgRomBankOne.Read(0));   // the write is not stored
+
+            slot.CurrentMapper.PrgRomBankOne.Write(0, 3);   // modulo the bank count
+            Assert.Equal(0x11, graphicsOne.Read(0));
         }
 
         [Fact]

@@ -16,9 +16,10 @@ namespace Drarevan.Emulation.Mappers
 		{
 			if ((romBank & RomBankType.ProgramRom) == RomBankType.ProgramRom)
 			{
-				// Bank n is the 4 KB halves 2n and 2n + 1.
-				SwapBank(RomBankType.VideoRom, romByte * 2);
-				SwapBank(RomBankType.VideoRomTwo, (romByte * 2) + 1);
+				// Bank n, modulo the bank count, is the 4 KB halves 2n and 2n + 1.
+				int bank = romByte % CartInfo.ChrRomBankCount;
+				SwapBank(RomBankType.VideoRom, bank * 2);
+				SwapBank(RomBankType.VideoRomTwo, (bank * 2) + 1);
 				return true;
 			}
                     
