@@ -26,6 +26,20 @@ namespace Drarevan.Emulation.Tests
         }
 
         [Fact]
+        public void Buffer_reads_and_writes_across_two_blocks_keep_each_byte_in_its_place()
+        {
+            CpuMemoryMap memory = TestCarts.Parts(_Loop).Memory;
+
+            memory.Write(new byte[] { 1, 2, 3, 4 }, 0x07FE, 4);
+            Assert.Equal(2, memory.Read(0x07FF));
+            Assert.Equal(3, memory.Read(0x0000));       // 0x0800 mirrors 0x0000
+
+            byte[] read = new byte[4];
+            memory.Read(read, 0x07FE, 4);
+            Assert.Equal(new byte[] { 1, 2, 3, 4 }, read);
+        }
+
+        [Fact]
         public void Writing_0x4014_copies_a_page_into_sprite_memory_and_raises_dma_once()
         {
             TestParts parts = TestCarts.Parts(_Loop);

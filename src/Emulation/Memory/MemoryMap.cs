@@ -120,9 +120,10 @@ namespace Drarevan.Emulation.Memory
 
         public void Read(byte[] buffer, ushort address, ushort count)
         {
-            // This overload indexes the table with the raw address without subtracting the map
-            // base.
-            MemoryBlock block = _LookupTable[address];
+            // The table is indexed by the rebased address; each block after the first is read
+            // apart and copied in behind the bytes already read, since a stream copies to the
+            // start of the buffer it is given.
+            MemoryBlock block = _LookupTable[address - _MapOffset];
             int numtowrite = count;
             int length;
             int _BlockOffset = block._BlockOffset;
@@ -135,12 +136,14 @@ namespace Drarevan.Emulation.Memory
 
             while (numtowrite > 0)
             {
-                block = _LookupTable[address];
+                block = _LookupTable[address - _MapOffset];
                 length = block.GetLength(address, (ushort)numtowrite);
                 _BlockOffset = block._BlockOffset;
                 _BlockIndex = block._BlockIndex;
                 offset = address - _BlockOffset;
-                _MemoryStreams[(int)_BlockIndex].Read(buffer, offset, length);
+                byte[] part = new byte[length];
+                _MemoryStreams[(int)_BlockIndex].Read(part, offset, length);
+                Buffer.BlockCopy(part, 0, buffer, count - numtowrite, length);
                 address += (ushort)length;
                 numtowrite -= length;
             }
@@ -150,22 +153,25 @@ namespace Drarevan.Emulation.Memory
         {
             try
             {
-                // This overload indexes the table with the raw address without subtracting the map
-                // base.
-                MemoryBlock block = this._LookupTable[address];
+                // The table is indexed by the rebased address, and each block takes only its own
+                // bytes; those after the first block are copied apart, since a stream writes from
+                // the start of the buffer it is given.
+                MemoryBlock block = this._LookupTable[address - _MapOffset];
                 int numtowrite = count;
                 int length = block.GetLength((ushort)address, (ushort)numtowrite);
-                this._MemoryStreams[(int)block._BlockIndex].Write(buffer, address - block._BlockOffset, numtowrite);
+                this._MemoryStreams[(int)block._BlockIndex].Write(buffer, address - block._BlockOffset, length);
                 address += (ushort)length;
-                numtowrite -= count;
+                numtowrite -= length;
 
                 while (numtowrite > 0)
                 {
-                    block = this._LookupTable[address];
+                    block = this._LookupTable[address - _MapOffset];
                     length = block.GetLength((ushort)address, (ushort)numtowrite);
-                    this._MemoryStreams[(int)block._BlockIndex].Write(buffer, address - block._BlockOffset, numtowrite);
+                    byte[] part = new byte[length];
+                    Buffer.BlockCopy(buffer, count - numtowrite, part, 0, length);
+                    this._MemoryStreams[(int)block._BlockIndex].Write(part, address - block._BlockOffset, length);
                     address += (ushort)length;
-                    numtowrite -= count;
+                    numtowrite -= length;
                 }
             }
             catch (Exception ex)
