@@ -66,6 +66,30 @@ namespace Drarevan.Emulation.Tests
         }
 
         [Fact]
+        public void Subroutine_calls_and_returns_take_six_cycles_and_the_stack_holds_the_return_address()
+        {
+            Cpu6502 cpu = TestCarts.Parts(new byte[] { 0x20, 0x06, 0xC0, 0x4C, 0x03, 0xC0, 0x60 }).Cpu; // JSR $C006, JMP *, RTS
+
+            Assert.Equal(7 + 6, cpu.Execute(1));        // the reset, then JSR
+            Assert.Equal(0xC002, cpu.CurrentStackAddress);
+            Assert.Equal(6, cpu.Execute(1));            // RTS
+        }
+
+        [Fact]
+        public void The_accumulator_value_keeps_its_sign_and_ninth_bit_in_the_flags()
+        {
+            Cpu6502 cpu = TestCarts.Parts(new byte[] { 0x4C, 0x00, 0xC0 }).Cpu;
+            foreach (short value in new short[] { 5, 300, -5, -300 })
+            {
+                cpu.RegisterAccumlator = value;
+                Assert.Equal(value, cpu.RegisterAccumlator);
+            }
+
+            cpu.RegisterAccumlator = -600;              // out of range: overflow and zero
+            Assert.Equal(0, cpu.RegisterAccumlator);
+        }
+
+        [Fact]
         public void Shifts_and_rotates_pass_bits_through_the_carry()
         {
             CpuMemoryMap memory = Run(

@@ -111,7 +111,7 @@ namespace Drarevan.Emulation.Processor
             get
             {
                 int position = CurrentStackPosition;
-                return (ushort)(_Memory.Read(position + 2)|_Memory.Read(position + 1));
+                return (ushort)(_Memory.Read(position + 2) << 8 | _Memory.Read(position + 1));
 
             }
         }
@@ -122,7 +122,7 @@ namespace Drarevan.Emulation.Processor
             {
                 if ((byte)(_RegisterStatus & (StatusRegisterFlags)_SignedBit) == _SignedBit)
                 {
-                    return (short)(_RegisterAccumulator | ((byte)(_RegisterStatus & StatusRegisterFlags.Carry) == (byte)StatusRegisterFlags.Carry ? _StackOffset : 0) * -1);
+                    return (short)(_RegisterAccumulator | ((byte)(_RegisterStatus & StatusRegisterFlags.Carry) == (byte)StatusRegisterFlags.Carry ? _StackOffset * 2 : _StackOffset) * -1);
                 }
                 else
                 {
@@ -157,12 +157,12 @@ namespace Drarevan.Emulation.Processor
                 }
                 else
                 {
-                    if (value > -255)
+                    if (value >= -256)
                     {
                         _RegisterStatus = (StatusRegisterFlags)((byte)((StatusRegisterFlags.Signed | (_RegisterStatus & StatusRegisterFlags.InterruptsEnabled) | (_RegisterStatus & StatusRegisterFlags.Break)) | (StatusRegisterFlags.Reserved)) | (byte)(_RegisterStatus & StatusRegisterFlags.Decimal));
                         _RegisterAccumulator = (byte)(0xFF & value);
                     }
-                    else if (value < -511)
+                    else if (value >= -512)
                     {
                         _RegisterStatus = (StatusRegisterFlags)((byte)((StatusRegisterFlags.Carry | StatusRegisterFlags.Signed | (_RegisterStatus & StatusRegisterFlags.InterruptsEnabled) | (_RegisterStatus & StatusRegisterFlags.Break)) | (StatusRegisterFlags.Reserved)) | (byte)(_RegisterStatus & StatusRegisterFlags.Decimal));
                         _RegisterAccumulator = (byte)(0xFF & value);
@@ -725,7 +725,7 @@ namespace Drarevan.Emulation.Processor
 					case OpCodes.JSR:
 						{
 							instructionSize = 3;
-							instructionCycles = 2;
+							instructionCycles = 6;
 							PushAddress((ushort)(_RegisterProgramCounter+2));
 							_MemoryAddress = (ushort)(_BufferTemp[1] | _BufferTemp[2] << 8);
 							_RegisterProgramCounter = (ushort)(_MemoryAddress - 0x03);
@@ -734,14 +734,14 @@ namespace Drarevan.Emulation.Processor
 					case OpCodes.RTS:
 						{
 							instructionSize = 1;
-							instructionCycles = 1;
+							instructionCycles = 6;
 							PopAddress();
 							break;
 						}
 					case OpCodes.RTI:
 						{
 							instructionSize = 1;
-							instructionCycles = 1;
+							instructionCycles = 6;
 							_RegisterStatus = (StatusRegisterFlags) Pop();
 							PopAddress();
 							_RegisterProgramCounter--;
