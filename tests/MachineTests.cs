@@ -84,6 +84,20 @@ namespace Drarevan.Emulation.Tests
                     Assert.Equal(Color.Black.ToArgb(), screen.GetPixel(20, 250).ToArgb());
                 }
 
+                window.Left += 300;                     // the picture follows the moved window
+                for (int frame = 0; frame < 5; frame++)
+                {
+                    Application.DoEvents();
+                    host.Run();
+                }
+                area = window.RectangleToScreen(window.ClientRectangle);
+                using (Bitmap screen = new Bitmap(1, 1))
+                {
+                    using (Graphics graphics = Graphics.FromImage(screen))
+                        graphics.CopyFromScreen(area.Location + new Size(20, 20), Point.Empty, screen.Size);
+                    Assert.Equal(Color.FromArgb(0xDB, 0x2B, 0x00).ToArgb(), screen.GetPixel(0, 0).ToArgb());
+                }
+
                 Assert.InRange(host.Fps, 50f, 70f);
                 host.Close();
             }
@@ -120,6 +134,17 @@ namespace Drarevan.Emulation.Tests
             }
 
             Assert.Equal(Color.FromArgb(0xDB, 0x2B, 0x00).ToArgb(), corner);
+        }
+
+        [Fact]
+        public void The_frame_clock_counts_operations_per_millisecond()
+        {
+            TimingCookie clock = TimingCookie.CreateFromMilliseconds(1000.0 / 60);
+            clock.Start();
+            System.Threading.Thread.Sleep(20);
+            clock.Update(1000);
+
+            Assert.InRange(clock.CurrentOpsPerMillisecond, 1f, 50f);
         }
 
         [Fact]

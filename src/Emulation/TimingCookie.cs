@@ -68,9 +68,9 @@ namespace Drarevan.Emulation
 
         public float CurrentOpsPerMillisecond
         {
-            // Both values are integers, so this divides as integers. Zero operations throws
-            // DivideByZeroException.
-            get { return (_Watch.ElapsedMilliseconds / _CurrentOperationCount); }
+            // Operations counted over the elapsed milliseconds, in floating point; before a
+            // millisecond has passed it is infinite or NaN, not an exception.
+            get { return ((float)_CurrentOperationCount / _Watch.ElapsedMilliseconds); }
         }
 
         public float CurrentOpsPerSecond

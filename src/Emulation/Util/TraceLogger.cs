@@ -144,8 +144,8 @@ namespace Drarevan.Emulation.Util
         static public void TraceInformation(TraceSubsystem subsys, string message, params object[] param)
         {
             DebugTraceSource source = GetSubsystem(subsys);
-            // The param values are not applied to the message.
-            Trace.TraceInformation(LogServiceEvent.Create(EventType.Information, message, source.Name));
+            if (source.Switch.ShouldTrace(TraceEventType.Information))
+                Trace.TraceInformation(LogServiceEvent.Create(EventType.Information, string.Format(message, param), source.Name));
         }
 
         [DebuggerHidden]
