@@ -1,3 +1,6 @@
+using System.Drawing;
+using System.Drawing.Imaging;
+using Drarevan.Emulation.PPU;
 using Drarevan.Emulation.Processor;
 using Xunit;
 
@@ -55,6 +58,37 @@ namespace Drarevan.Emulation.Tests
             memory.Write(0x2007, 0x16);
             Assert.Equal(0x16, parts.Ppu.PpuMemory.BackgroundColorPalette.Read(0));
             Assert.Equal(0x00, memory.Read(0x2000));    // write-only registers read 0
+
+            ColorPalette indexed = new Bitmap(1, 1, PixelFormat.Format8bppIndexed).Palette;
+            ColorPaletteSettings.CreateDefault().FillColorPalette(indexed);
+            Assert.Equal(Color.FromArgb(0xDB, 0x2B, 0x00).ToArgb(), indexed.Entries[0x16].ToArgb());
+            Assert.Equal(Color.Black.ToArgb(), indexed.Entries[0x40].ToArgb());
+        }
+
+        [Fact]
+        public void Scroll_writes_come_in_pairs_and_the_name_tables_repeat_from_0x3000()
+        {
+            CpuMemoryMap memory = Memory();
+            memory.Write(0x2005, 0xF8);                 // horizontal, then vertical
+            memory.Write(0x2005, 0x10);
+            SetAddress(memory, 0x2405);
+            memory.Write(0x2007, 0x44);
+
+            SetAddress(memory, 0x3405);
+            memory.Read(0x2007);
+            Assert.Equal(0x44, memory.Read(0x2007));
+        }
+
+        [Fact]
+        public void Sprite_flips_mirror_the_rows_or_reverse_their_order()
+        {
+            PatternTile horizontal = new PatternTile(0x01, 0);     // only pixel (0, 0) is set
+            horizontal.Flip(SpriteFlags.FlipHorizontal);
+            Assert.Equal(1, horizontal.GetPixel(7, 0));
+
+            PatternTile vertical = new PatternTile(0x01, 0);
+            vertical.Flip(SpriteFlags.FlipVertical);
+            Assert.Equal(1, vertical.GetPixel(0, 7));
         }
 
         [Fact]

@@ -87,13 +87,11 @@ namespace Drarevan.Emulation.PPU
             if(count < TotalColors)
                 throw new ArgumentException("The palette is to small !", "palette");
             
-            // Starts at index 64, so only entries past the console colours are set to the empty
-            // colour; the first 64 entries are left as they were.
-            for(int i = _Colors.Length; i < palette.Entries.Length; i++)
+            // The first 64 entries take the console colours, made opaque, and the entries past
+            // them the empty colour.
+            for(int i = 0; i < palette.Entries.Length; i++)
             {
-                // ColorPalette.Entries returns a copy of the array, so writes to it do not change
-                // the palette passed in.
-                palette.Entries[i] = emptyColor;
+                palette.Entries[i] = i < _Colors.Length ? Color.FromArgb(0xFF, Color.FromArgb(_Colors[i])) : emptyColor;
             }
         }
 

@@ -170,7 +170,7 @@ namespace Drarevan.Emulation.PPU
 
                 // Reverses the bit order of every one of the 16 bytes, which mirrors each row left
                 // to right; for example 0x80 becomes 0x01.
-                if ( ( flags & SpriteFlags.FlipVertical ) == SpriteFlags.FlipVertical )
+                if ( ( flags & SpriteFlags.FlipHorizontal ) == SpriteFlags.FlipHorizontal )
                 {
                     byteIndex = 0;
                     while( byteIndex < 16 )
@@ -194,7 +194,7 @@ namespace Drarevan.Emulation.PPU
 
                 // Swaps bytes 0-7 end for end, then bytes 8-15, which reverses the row order of
                 // each plane without mixing the two planes.
-                if ( ( flags & SpriteFlags.FlipHorizontal ) == SpriteFlags.FlipHorizontal )
+                if ( ( flags & SpriteFlags.FlipVertical ) == SpriteFlags.FlipVertical )
                 {
                     pPlane0 = startPlane;
                     pPlane1 = startPlane + 7;

@@ -373,22 +373,21 @@ namespace Drarevan.Emulation.PPU
         {
             set
             {
-                // The first write (toggle clear) sets vertical scroll, and the second sets
-                // horizontal scroll.
+                // The first write (toggle clear) sets horizontal scroll, and the second sets
+                // vertical scroll.
                 if (((byte)_CurrentState & 0x01) == 1)
                 {
-                    _HorizontalScrollRegister = value;
+                    // Vertical values of 0xF0 and above are past the picture and are dropped; the
+                    // toggle still flips.
+                    if (value < 0xF0)
+                    {
+                        _VerticalScrollRegister = value;
+                    }
                     _CurrentState = (PpuState)((byte)_CurrentState ^ 0x01);
                 }
                 else
                 {
-                    // Values of 0xF0 and above are dropped without flipping the toggle, so the
-                    // next write is again taken as the vertical one.
-                    if (value >= 0xF0)
-                    {
-                        return;
-                    }
-                    _VerticalScrollRegister = value;
+                    _HorizontalScrollRegister = value;
                     _CurrentState = (PpuState)((byte)_CurrentState | 0x01);
                 }
             }

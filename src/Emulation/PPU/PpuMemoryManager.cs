@@ -42,14 +42,14 @@ namespace Drarevan.Emulation.PPU
                     new MemoryItem(_TableOne, 
                         new MemoryBlock(0x2000, 0x400),
                         new MemoryBlock(0x2800, 0x400),
-                        new MemoryBlock(0x3000, 0x3C0),
-                        new MemoryBlock(0x3780, 0x3C0)
+                        new MemoryBlock(0x3000, 0x400),
+                        new MemoryBlock(0x3800, 0x400)
                     ),
                     new MemoryItem(_TableTwo, 
                         new MemoryBlock(0x2400, 0x400),
                         new MemoryBlock(0x2C00, 0x400),
-                        new MemoryBlock(0x33C0, 0x3C0),
-                        new MemoryBlock(0x3B40, 0x3C0)
+                        new MemoryBlock(0x3400, 0x400),
+                        new MemoryBlock(0x3C00, 0x300)
                         ),
 
                     new MemoryItem(_BackgroundColorPalette,

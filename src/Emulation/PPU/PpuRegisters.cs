@@ -55,14 +55,14 @@ namespace Drarevan.Emulation.PPU
     }
 
     /// <summary>
-    /// A sprite's attribute byte: the low two bits pick the palette. FlipVertical mirrors each row
-    /// and FlipHorizontal swaps the rows, as PatternTile.Flip does.
+    /// A sprite's attribute byte: the low two bits pick the palette. FlipHorizontal mirrors each
+    /// row and FlipVertical swaps the rows, as PatternTile.Flip does.
     /// </summary>
     [Flags]
     public enum SpriteFlags : byte
     {
-        FlipVertical = 0x40,
-        FlipHorizontal = 0x80
+        FlipHorizontal = 0x40,
+        FlipVertical = 0x80
     }
 
     public enum ColorPaletteType
