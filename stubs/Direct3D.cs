@@ -196,6 +196,13 @@ namespace Microsoft.DirectX.Direct3D
         public void Present()
         {
         }
+
+        /// <summary>
+        /// The stand-in device holds nothing to release.
+        /// </summary>
+        public void Dispose()
+        {
+        }
     }
 
     public class Texture
@@ -224,6 +231,11 @@ namespace Microsoft.DirectX.Direct3D
         public SurfaceDescription GetLevelDescription(int level)
         {
             return new SurfaceDescription(_Memory.Width, _Memory.Height);
+        }
+
+        public void Dispose()
+        {
+            _Memory.Free();
         }
     }
 

@@ -40,7 +40,7 @@ namespace Microsoft.DirectX.DirectDraw
     [Flags]
     public enum ColorKeyFlags
     {
-        DestinationOverlay = 0x4
+        SourceDraw = 0x8
     }
 
     public class DrawEffects
@@ -162,9 +162,13 @@ namespace Microsoft.DirectX.DirectDraw
             }
         }
 
+        /// <summary>
+        /// Only a source key is kept: Draw with KeySource skips the source pixels that match it.
+        /// </summary>
         public void SetColorKey(ColorKeyFlags flags, ColorKey key)
         {
-            _ColorKey = key;
+            if ((flags & ColorKeyFlags.SourceDraw) == ColorKeyFlags.SourceDraw)
+                _ColorKey = key;
         }
 
         public LockedData Lock(Rectangle rectangle, LockFlags flags)

@@ -41,9 +41,23 @@ namespace Microsoft.DirectX
             Bits = Marshal.AllocHGlobal(Math.Max(1, Pitch * height));
         }
 
+        private bool _Freed;
+
         ~PixelMemory()
         {
+            Free();
+        }
+
+        /// <summary>
+        /// Frees the memory once, when its owner is disposed or finalized.
+        /// </summary>
+        public void Free()
+        {
+            if (_Freed)
+                return;
+            _Freed = true;
             Marshal.FreeHGlobal(Bits);
+            GC.SuppressFinalize(this);
         }
 
         public IntPtr At(int x, int y)

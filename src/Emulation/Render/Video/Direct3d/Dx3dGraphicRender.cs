@@ -41,6 +41,8 @@ namespace Drarevan.Emulation.Render.Video.Direct3d
 
             try
             {
+                // A device and texture made before are released first.
+                OnDispose();
                 _RenderDevice = new Device(
                     _Settings.DeviceIndex, 
                     _Settings.D3dDeviceType, 
@@ -77,16 +79,20 @@ namespace Drarevan.Emulation.Render.Video.Direct3d
             
             if (dx == null)
                 throw new ArgumentException();
-            if (!_Settings.Equals(dx))
-                this.OnRecreateDevice();
+            bool changed = !_Settings.Equals(dx);
 
-            // Assigned after the rebuild, so OnRecreateDevice still reads the old settings.
+            // Assigned before the rebuild, so OnRecreateDevice reads the new settings.
             _Settings = dx;
+            if (changed)
+                this.OnRecreateDevice();
         }
 
         protected override void OnDispose()
         {
-            
+            if (_BackgroundTexture != null)
+                _BackgroundTexture.Dispose();
+            if (_RenderDevice != null)
+                _RenderDevice.Dispose();
         }
 
         /// <summary>

@@ -28,8 +28,8 @@ namespace Drarevan.Emulation.Render.Video.Direct3d
 
 		#region --- Properties. ---
         /// <summary>
-        /// Throws unless the device item holds an AdapterDetails; when it does, the result is
-        /// always adapter 0.
+        /// Throws unless the device item holds an AdapterDetails; the result is the number of the
+        /// adapter with those details, or adapter 0 when none has them.
         /// </summary>
         public int DeviceIndex
         {
@@ -46,6 +46,11 @@ namespace Drarevan.Emulation.Render.Video.Direct3d
                 }
 
                 AdapterDetails detail = (AdapterDetails)DeviceItem.Id;
+                for (int i = 0; i < Manager.Adapters.Count; i++)
+                {
+                    if (Manager.Adapters[i].Information.Equals(detail))
+                        return i;
+                }
                 return 0;
             }
         }

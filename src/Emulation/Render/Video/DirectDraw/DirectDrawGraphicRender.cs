@@ -66,6 +66,7 @@ namespace Drarevan.Emulation.Render.Video.DirectDraw
             _BackBuffer.ColorFill(Ppu.BackgroundColor);
 
             //draw the current rectangle to the buffer.
+            _drawLocation = _SurfaceControl.RectangleToScreen(new Rectangle(new Point(0, 0), _SurfaceControl.Size));
             _BackBuffer.Draw(_drawLocation, _NameTableImage, _sourceRectangle, DrawFlags.DoNotWait | DrawFlags.KeySource, effects);
 
             //Copy the back buffer to the DirectDraw surface.
@@ -139,15 +140,15 @@ namespace Drarevan.Emulation.Render.Video.DirectDraw
             descr.SurfaceCaps.OffScreenPlain = true;
             _NameTableImage = new Surface(descr, _RenderDevice);
             _NameTableImage.SetColorKey(
-                ColorKeyFlags.DestinationOverlay, 
+                ColorKeyFlags.SourceDraw, 
                 new ColorKey()
                 {
                     ColorSpaceHighValue = Color.Pink.ToArgb(),
                     ColorSpaceLowValue = Color.Pink.ToArgb()
                 });
 
-            // Screen coordinates, because the primary surface covers the whole screen. This is
-            // computed only here, at device creation.
+            // Screen coordinates, because the primary surface covers the whole screen. DrawScreen
+            // computes it again each frame, so the picture follows the window when it moves.
             _drawLocation = _SurfaceControl.RectangleToScreen(
                 new Rectangle(
                     new Point(0, 0),

@@ -37,16 +37,18 @@ namespace Drarevan.Emulation.Render.Video.Gdi
             MemoryStream stream = new MemoryStream();
 
             _NameTableImage.Save(stream, ImageFormat.Bmp);
+            stream.Position = 0;
 
-            // The bitmap is sent through a BMP round trip, then Pink is made transparent, so Pink
-            // pixels let the background fill show through.
+            // The bitmap is sent through a BMP round trip, read back from the stream's start, then
+            // Pink is made transparent, so Pink pixels let the background fill show through.
             // The copy is drawn and dropped; the name table bitmap is locked again next frame.
             using (Bitmap frame = Image.FromStream(stream) as Bitmap)
             {
                 frame.MakeTransparent(Color.Pink);
 
                 // Drawing goes to the back buffer first and is copied to the window in one step.
-                _BackBufferGraphics.FillRectangle(new SolidBrush(Ppu.BackgroundColor), RenderArea);
+                using (SolidBrush background = new SolidBrush(Ppu.BackgroundColor))
+                    _BackBufferGraphics.FillRectangle(background, RenderArea);
                 _BackBufferGraphics.DrawImage(frame, 0, 0, SurfaceControl.Width, SurfaceControl.Height);
             }
 
