@@ -22,11 +22,10 @@ namespace Drarevan.Reflection.Discovery
         }
 
         /// <summary>
-        /// Calling ToString on a null value throws NullReferenceException, even though the string
-        /// is passed through unchanged.
+        /// The string, null included, is passed through unchanged.
         /// </summary>
         public ActivationPropertyAttribute(string instanceName, Type instanceType, string propertyName, string value)
-            : this(instanceName, instanceType, propertyName, value.ToString(), typeof(string), typeof(StringConverter), true)
+            : this(instanceName, instanceType, propertyName, value, typeof(string), typeof(StringConverter), true)
         {
         }
 
@@ -36,9 +35,8 @@ namespace Drarevan.Reflection.Discovery
             if(propertyName == null)
                 throw new ArgumentNullException("propertyName", "The propertyName argument cannot be null !");
 
-            // An empty name throws ArgumentNullException here, not ArgumentException.
             if(propertyName == string.Empty)
-                throw new ArgumentNullException("propertyName", "The propertyName argument cannot be a am empty string !");
+                throw new ArgumentException("The propertyName argument cannot be a am empty string !", "propertyName");
 
             if(argumentType == null)
                 throw new ArgumentNullException("argumentType", "The argumentType argument cannot be null !");

@@ -8,11 +8,11 @@ namespace  Drarevan.Reflection.Discovery
         private string _TypeName;
 
         /// <summary>
-        /// Stores the full name, not an assembly-qualified name, so CreateType only resolves types
-        /// from the calling assembly or the core library.
+        /// Stores the assembly-qualified name, so CreateType resolves the type from its own
+        /// assembly.
         /// </summary>
         public DiscoveryTypeAttribute(Type type)
-            : this(type.FullName)
+            : this(type.AssemblyQualifiedName)
         { }
 
         public DiscoveryTypeAttribute(string typeName)

@@ -103,14 +103,18 @@ namespace Drarevan.Reflection.Discovery
 
                     if (hasMember)
                     {
-                        // The condition reduces to attributeFoundHandler being non-null.
-                        if (attributeFoundHandler != null ||
+                        // Without a member filter, or with an attribute handler, each type's members
+                        // are reported here; otherwise the filtered pass below reports them.
+                        if (memberFilter == null || attributeFoundHandler != null ||
                             (attributeFoundHandler != null && attributeFilter != null && (attributeFilter.SearchType == SearchType.Member || attributeFilter.SearchType == SearchType.Type)))
                         {
                             for (int k = 0; k < types.Length; k++)
                             {
-                                if (attributeFilter != null && attributeFilter.SearchType == SearchType.Type) 
+                                if (attributeFilter != null && attributeFilter.SearchType == SearchType.Type && attributeFoundHandler != null)
+                                {
                                     attributes = CustomAttributeData.GetCustomAttributes(types[k]);
+                                    attributeFoundHandler(attributes, state);
+                                }
 
                                 members = memberFilter == null ?
                                     types[k].GetMembers() :
@@ -120,9 +124,7 @@ namespace Drarevan.Reflection.Discovery
                             }
                         }
 
-                        // With a member filter, members can be reported twice: once above and once
-                        // here.
-                        if (memberFilter != null)
+                        if (memberFilter != null && attributeFoundHandler == null)
                         {
                             for (int k = 0; k < types.Length; k++)
                             {
@@ -194,12 +196,12 @@ namespace Drarevan.Reflection.Discovery
         }
 
         /// <summary>
-        /// includeAssembly is not used; the filter always matches the assembly that holds
-        /// TypeSearch.
+        /// Searches every given assembly; with includeAssembly, only the assembly that holds
+        /// TypeSearch among them.
         /// </summary>
         internal IList<Type> FindTypes(Assembly[] assemblies, bool includeAssembly)
         {
-            return this.FindTypes(assemblies, delegate(Assembly asm) { return asm == typeof(TypeSearch).Assembly; });
+            return this.FindTypes(assemblies, !includeAssembly ? null : delegate(Assembly asm) { return asm == typeof(TypeSearch).Assembly; });
         }
 
         /// <summary>

@@ -103,15 +103,14 @@ namespace Drarevan.Reflection.Discovery
 
             switch (searchParameterType)
             {
-                // Only this kind accepts null, which becomes BindingFlags.Default;
-                // TypeAttributesContains has no case here, so constructing with it throws
-                // InvalidOperationException.
+                // Only these kinds accept null, which becomes the empty TypeAttributes value.
                 case TypeSearchParameterType.TypeAttributesEqual:
+                case TypeSearchParameterType.TypeAttributesContains:
                     if (value == null)
                     {
-                        parameter = BindingFlags.Default;
+                        parameter = default(TypeAttributes);
                     }
-                    else if (value is BindingFlags)
+                    else if (value is TypeAttributes)
                     {
                         parameter = value;
                     }
@@ -318,7 +317,7 @@ namespace Drarevan.Reflection.Discovery
         {
             if (filter == null)
                 throw new ArgumentNullException("filter", "The filter argument cannot be null !");
-            if (!(filter is BindingFlags))
+            if (!(filter is TypeAttributes))
                 throw new ArgumentException("filter", "The filter argument me be a TypeAttributes type !");
             TypeAttributes flags = (TypeAttributes)filter;
             return type.Attributes == flags;
@@ -328,7 +327,7 @@ namespace Drarevan.Reflection.Discovery
         {
             if (filter == null)
                 throw new ArgumentNullException("filter", "The filter argument cannot be null !");
-            if (!(filter is BindingFlags))
+            if (!(filter is TypeAttributes))
                 throw new ArgumentException("filter", "The filter argument me be a TypeAttributes type !");
             TypeAttributes flags = (TypeAttributes)filter;
             return (type.Attributes & flags) == flags;
