@@ -65,8 +65,14 @@ namespace Drarevan.Emulation.Render.Video.DirectDraw
             //paint the backbuffer background onto it.
             _BackBuffer.ColorFill(Ppu.BackgroundColor);
 
+            // Screen coordinates, because the primary surface covers the whole screen. This is
+            // computed each frame, so the picture follows the window when it moves.
+            _drawLocation = _SurfaceControl.RectangleToScreen(
+                new Rectangle(
+                    new Point(0, 0),
+                    _SurfaceControl.Size));
+
             //draw the current rectangle to the buffer.
-            _drawLocation = _SurfaceControl.RectangleToScreen(new Rectangle(new Point(0, 0), _SurfaceControl.Size));
             _BackBuffer.Draw(_drawLocation, _NameTableImage, _sourceRectangle, DrawFlags.DoNotWait | DrawFlags.KeySource, effects);
 
             //Copy the back buffer to the DirectDraw surface.
@@ -146,13 +152,6 @@ namespace Drarevan.Emulation.Render.Video.DirectDraw
                     ColorSpaceHighValue = Color.Pink.ToArgb(),
                     ColorSpaceLowValue = Color.Pink.ToArgb()
                 });
-
-            // Screen coordinates, because the primary surface covers the whole screen. DrawScreen
-            // computes it again each frame, so the picture follows the window when it moves.
-            _drawLocation = _SurfaceControl.RectangleToScreen(
-                new Rectangle(
-                    new Point(0, 0),
-                    _SurfaceControl.Size));
 
             #endregion
         }
