@@ -81,12 +81,12 @@ namespace Drarevan.Emulation.Tests
             Cpu6502 cpu = TestCarts.Parts(new byte[] { 0x4C, 0x00, 0xC0 }).Cpu;
             foreach (short value in new short[] { 5, 300, -5, -300 })
             {
-                cpu.RegisterAccumlator = value;
-                Assert.Equal(value, cpu.RegisterAccumlator);
+                cpu.RegisterAccumulator = value;
+                Assert.Equal(value, cpu.RegisterAccumulator);
             }
 
-            cpu.RegisterAccumlator = -600;              // out of range: overflow and zero
-            Assert.Equal(0, cpu.RegisterAccumlator);
+            cpu.RegisterAccumulator = -600;              // out of range: overflow and zero
+            Assert.Equal(0, cpu.RegisterAccumulator);
         }
 
         [Fact]

@@ -1,11 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
-#if UNITY_EDITOR||UNITY_STANDALONE||UNITY_WEBPLAYER||UNITY_XBOX360
-  using UnityEngine;
-#else
-
-#endif
 
 namespace Drarevan.Emulation.Processor
 {
@@ -15,7 +10,7 @@ namespace Drarevan.Emulation.Processor
 
 		private const int _CarryValue = 0x01;
 
-		private const int _CarrySubstractValue = 0xFE;
+		private const int _CarrySubtractValue = 0xFE;
 
 		private const int _SignedBit = 0x80;
 
@@ -82,7 +77,7 @@ namespace Drarevan.Emulation.Processor
 		private void ReadAddressIndirectX()
 		{
 			_MemoryAddress = (byte)(_BufferTemp[1] + _RegisterX);
-			_MemoryAddress = (ushort)(_MainMemory[(int)_MemoryAddress] | (_MemoryAddress == 0xFF ? _MainMemory[0] : _MainMemory[_MemoryAddress + 1]) << 8);
+			_MemoryAddress = (ushort)(_MainMemory[_MemoryAddress] | (_MemoryAddress == 0xFF ? _MainMemory[0] : _MainMemory[_MemoryAddress + 1]) << 8);
 		}
 
 		private void ReadAddressIndirectY()
@@ -100,7 +95,7 @@ namespace Drarevan.Emulation.Processor
             set
             {
                 if (value < _StackOffset || value > 0x1FF)
-                    throw new System.ArgumentOutOfRangeException("value", (object)value, "The value must be in the zero page between 0x100-0x1FF !");
+                    throw new System.ArgumentOutOfRangeException("value", value, "The value must be in the zero page between 0x100-0x1FF !");
 
                 _RegisterStackPointer = (byte)(value - _StackOffset);
             }
@@ -116,7 +111,7 @@ namespace Drarevan.Emulation.Processor
             }
         }
 
-        internal short RegisterAccumlator
+        internal short RegisterAccumulator
         {
             get
             {
@@ -476,7 +471,7 @@ namespace Drarevan.Emulation.Processor
 					_PendingInterrupt = InterruptType.Unknown;
 				}
 
-				_Memory.Read(_BufferTemp, (ushort)_RegisterProgramCounter, 3);
+				_Memory.Read(_BufferTemp, _RegisterProgramCounter, 3);
 				instruction = (OpCodes)_BufferTemp[0];
 
 
@@ -502,7 +497,7 @@ namespace Drarevan.Emulation.Processor
 							instructionSize = 1;
 							instructionCycles = 4;
 							_RegisterAccumulator =  Pop();
-							SignedStatusFlag = (((int)(_SignedBit) & _RegisterAccumulator) == 0) ? false : true;
+							SignedStatusFlag = ((_SignedBit & _RegisterAccumulator) == 0) ? false : true;
 							ZeroStatusFlag = ((0xFF) & _RegisterAccumulator) == 0 ? true : false;
 							break;
 						}
@@ -525,8 +520,8 @@ namespace Drarevan.Emulation.Processor
 							instructionSize = 2;
 							instructionCycles = 3;
 							_MemoryAddress = _BufferTemp[1];
-                            tmp = (byte)(_MainMemory[(int)_MemoryAddress] - 1);
-                            _MainMemory[(int)_MemoryAddress] = (byte)(tmp);
+                            tmp = (byte)(_MainMemory[_MemoryAddress] - 1);
+                            _MainMemory[_MemoryAddress] = (byte)(tmp);
                             ZeroStatusFlag = (tmp) == 0 ? true : false;
                             SignedStatusFlag = (tmp & _SignedBit) == _SignedBit;
 							break;
@@ -536,8 +531,8 @@ namespace Drarevan.Emulation.Processor
 							instructionSize = 2;
 							instructionCycles = 3;
 							_MemoryAddress = (byte)(_BufferTemp[1] + _RegisterX);
-                            tmp = (byte)(_MainMemory[(int)_MemoryAddress] - 1);
-                            _MainMemory[(int)_MemoryAddress] = (byte)(tmp);
+                            tmp = (byte)(_MainMemory[_MemoryAddress] - 1);
+                            _MainMemory[_MemoryAddress] = (byte)(tmp);
                             ZeroStatusFlag = (tmp) == 0 ? true : false;
 							SignedStatusFlag = (tmp & _SignedBit)==_SignedBit;
 							break;
@@ -548,7 +543,7 @@ namespace Drarevan.Emulation.Processor
 							instructionCycles = 3;
 							_MemoryAddress = (ushort)(_BufferTemp[2] << 8 | _BufferTemp[1]);
 							tmp = (byte)(_Memory.Read(_MemoryAddress)-1);
-							_Memory.Write((int)_MemoryAddress, (byte)(tmp));
+							_Memory.Write(_MemoryAddress, (byte)(tmp));
 							ZeroStatusFlag = (tmp) == 0 ? true : false;
 							SignedStatusFlag = (tmp & _SignedBit)==_SignedBit;
 							break;
@@ -559,7 +554,7 @@ namespace Drarevan.Emulation.Processor
 							instructionCycles = 3;
 							_MemoryAddress = (ushort)((_BufferTemp[2] << 8 | _BufferTemp[1]) + _RegisterX);
 							tmp = (byte) (_Memory.Read(_MemoryAddress)-1);
-                            _Memory.Write((int)_MemoryAddress, (byte)(tmp));
+                            _Memory.Write(_MemoryAddress, (byte)(tmp));
                             ZeroStatusFlag = (tmp) == 0 ? true : false;
 							SignedStatusFlag = (tmp & _SignedBit)==_SignedBit;
 							break;
@@ -588,7 +583,7 @@ namespace Drarevan.Emulation.Processor
 							instructionCycles = 3;
 							_MemoryAddress = (ushort)(_BufferTemp[2] << 8 | _BufferTemp[1]);
 							tmp = (byte) (_Memory.Read(_MemoryAddress)+ 1);
-							_Memory.Write((int)_MemoryAddress, (byte)(tmp));
+							_Memory.Write(_MemoryAddress, (byte)(tmp));
 							ZeroStatusFlag = (tmp) == 0 ? true : false;
 							SignedStatusFlag = (tmp & _SignedBit)==_SignedBit;
 							break;
@@ -599,7 +594,7 @@ namespace Drarevan.Emulation.Processor
 							instructionCycles = 3;
 							_MemoryAddress = (ushort)((_BufferTemp[2] << 8 | _BufferTemp[1]) + _RegisterX);
 							tmp = (byte) (_Memory.Read(_MemoryAddress)+1);
-							_Memory.Write((int)_MemoryAddress, (byte)(tmp));
+							_Memory.Write(_MemoryAddress, (byte)(tmp));
                             ZeroStatusFlag = (tmp) == 0 ? true : false;
 							SignedStatusFlag = (tmp & _SignedBit)==_SignedBit;
 							break;
@@ -609,8 +604,8 @@ namespace Drarevan.Emulation.Processor
 							instructionSize = 2;
 							instructionCycles = 3;
 							_MemoryAddress = _BufferTemp[1];
-                            tmp = (byte)(_MainMemory[(int)_MemoryAddress] + 1);
-                            _MainMemory[(int)_MemoryAddress] = (byte)(tmp);
+                            tmp = (byte)(_MainMemory[_MemoryAddress] + 1);
+                            _MainMemory[_MemoryAddress] = (byte)(tmp);
                             ZeroStatusFlag = (tmp) == 0 ? true : false;
                             SignedStatusFlag = (tmp & _SignedBit) == _SignedBit;
 							break;
@@ -620,8 +615,8 @@ namespace Drarevan.Emulation.Processor
 							instructionSize = 2;
 							instructionCycles = 3;
 							_MemoryAddress =(byte) (_BufferTemp[1] + _RegisterX);
-                            tmp = (byte)(_MainMemory[(int)_MemoryAddress] + 1);
-                            _MainMemory[(int)_MemoryAddress] = (byte)(tmp);
+                            tmp = (byte)(_MainMemory[_MemoryAddress] + 1);
+                            _MainMemory[_MemoryAddress] = (byte)(tmp);
                             ZeroStatusFlag = (tmp) == 0 ? true : false;
                             SignedStatusFlag = (tmp & _SignedBit) == _SignedBit;
 							break;
@@ -753,7 +748,7 @@ namespace Drarevan.Emulation.Processor
 							instructionCycles = 2;
 							if (!CarryFlag)
 							{
-								tmp = (ushort)(_RegisterProgramCounter + (int)((sbyte)_BufferTemp[1]));
+								tmp = (ushort)(_RegisterProgramCounter + (sbyte)_BufferTemp[1]);
 								_RegisterProgramCounter = tmp;
 							}
 							break;
@@ -764,7 +759,7 @@ namespace Drarevan.Emulation.Processor
 							instructionCycles = 2;
 							if((byte)(_RegisterStatus & StatusRegisterFlags.Carry)==(byte)StatusRegisterFlags.Carry)
 							{
-								tmp = (ushort)(_RegisterProgramCounter + (int)((sbyte)_BufferTemp[1]));
+								tmp = (ushort)(_RegisterProgramCounter + (sbyte)_BufferTemp[1]);
 								_RegisterProgramCounter = tmp;
 							}
 							break;
@@ -775,7 +770,7 @@ namespace Drarevan.Emulation.Processor
 							instructionCycles = 2;
 							if ((_RegisterStatus & StatusRegisterFlags.Zero) == StatusRegisterFlags.Zero)
 							{
-								tmp = (ushort)(_RegisterProgramCounter + (int)((sbyte)_BufferTemp[1]));
+								tmp = (ushort)(_RegisterProgramCounter + (sbyte)_BufferTemp[1]);
 								_RegisterProgramCounter = tmp;
 							}
 							break;
@@ -786,7 +781,7 @@ namespace Drarevan.Emulation.Processor
 							instructionCycles = 2;
 							if ((_RegisterStatus & StatusRegisterFlags.Zero) != StatusRegisterFlags.Zero)
 							{
-								tmp = (ushort)(_RegisterProgramCounter + (int)((sbyte)_BufferTemp[1]));
+								tmp = (ushort)(_RegisterProgramCounter + (sbyte)_BufferTemp[1]);
 								_RegisterProgramCounter = tmp;
 							}
 							break;
@@ -797,7 +792,7 @@ namespace Drarevan.Emulation.Processor
 							instructionCycles = 2;
 							if ((byte)(_RegisterStatus & StatusRegisterFlags.Overflow)!=(byte)StatusRegisterFlags.Overflow)
 							{
-								tmp = (ushort)(_RegisterProgramCounter + (int)((sbyte)_BufferTemp[1]));
+								tmp = (ushort)(_RegisterProgramCounter + (sbyte)_BufferTemp[1]);
 								_RegisterProgramCounter = tmp;
 							}
 							break;
@@ -808,7 +803,7 @@ namespace Drarevan.Emulation.Processor
 							instructionCycles = 2;
 							if ((byte)(_RegisterStatus & StatusRegisterFlags.Overflow)==(byte)StatusRegisterFlags.Overflow)
 							{
-								tmp = (ushort)(_RegisterProgramCounter + (int)((sbyte)_BufferTemp[1]));
+								tmp = (ushort)(_RegisterProgramCounter + (sbyte)_BufferTemp[1]);
 								_RegisterProgramCounter = tmp;
 							}
 							break;
@@ -819,7 +814,7 @@ namespace Drarevan.Emulation.Processor
 							instructionCycles = 2;
 							if (SignedStatusFlag)
 							{
-								tmp = (ushort)(_RegisterProgramCounter + (int)((sbyte)_BufferTemp[1]));
+								tmp = (ushort)(_RegisterProgramCounter + (sbyte)_BufferTemp[1]);
 								_RegisterProgramCounter = tmp;
 							}
 							break;
@@ -830,7 +825,7 @@ namespace Drarevan.Emulation.Processor
 							instructionCycles = 2;
 							if (!SignedStatusFlag)
 							{
-								tmp = (ushort)(_RegisterProgramCounter + (int)((sbyte)_BufferTemp[1]));
+								tmp = (ushort)(_RegisterProgramCounter + (sbyte)_BufferTemp[1]);
 								_RegisterProgramCounter = tmp;
 							}
 							break;
@@ -843,7 +838,7 @@ namespace Drarevan.Emulation.Processor
                             instructionCycles = 2;
                             _RegisterX = _RegisterAccumulator;
                             ZeroStatusFlag = _RegisterX == 0 ? true : false;
-                            SignedStatusFlag = (((int)(_SignedBit) & _RegisterX) == 0) ? false : true;
+                            SignedStatusFlag = ((_SignedBit & _RegisterX) == 0) ? false : true;
 							break;
 						}
 					case OpCodes.TAY:
@@ -852,7 +847,7 @@ namespace Drarevan.Emulation.Processor
 							instructionCycles = 2;
 							_RegisterY = _RegisterAccumulator;
 							ZeroStatusFlag = _RegisterY == 0 ? true : false;
-							SignedStatusFlag = (((int)(_SignedBit) & _RegisterY) == 0) ? false : true;
+							SignedStatusFlag = ((_SignedBit & _RegisterY) == 0) ? false : true;
 							break;
 						}
 					case OpCodes.TXA:
@@ -861,7 +856,7 @@ namespace Drarevan.Emulation.Processor
 							instructionCycles = 2;
 							_RegisterAccumulator = _RegisterX;
 							ZeroStatusFlag = _RegisterAccumulator == 0 ? true : false;
-							SignedStatusFlag = (((int)(_SignedBit) & _RegisterAccumulator) == 0) ? false : true;
+							SignedStatusFlag = ((_SignedBit & _RegisterAccumulator) == 0) ? false : true;
 							break;
 						}
 					case OpCodes.TYA:
@@ -870,7 +865,7 @@ namespace Drarevan.Emulation.Processor
 							instructionCycles = 2;
 							_RegisterAccumulator = _RegisterY;
 							ZeroStatusFlag = _RegisterAccumulator == 0 ? true : false;
-							SignedStatusFlag = (((int)(_SignedBit) & _RegisterAccumulator) == 0) ? false : true;
+							SignedStatusFlag = ((_SignedBit & _RegisterAccumulator) == 0) ? false : true;
 							break;
 						}
 					case OpCodes.TXS:
@@ -886,7 +881,7 @@ namespace Drarevan.Emulation.Processor
 							instructionCycles=2;
 							_RegisterX=_RegisterStackPointer;
 							ZeroStatusFlag=_RegisterX==0 ? true:false;
-							SignedStatusFlag=(((int)(_SignedBit) & _RegisterX) == 0) ? false : true;
+							SignedStatusFlag=((_SignedBit & _RegisterX) == 0) ? false : true;
 							break;
 						}
 					#endregion
@@ -896,7 +891,7 @@ namespace Drarevan.Emulation.Processor
 							instructionSize = 2;
 							instructionCycles = 3;
 							_MemoryAddress = _BufferTemp[1];
-							_RegisterAccumulator = _MainMemory[(int)_BufferTemp[1]];
+							_RegisterAccumulator = _MainMemory[_BufferTemp[1]];
                             ZeroStatusFlag = _RegisterAccumulator == 0 ? true : false;
 							SignedStatusFlag = (_RegisterAccumulator & _SignedBit)==_SignedBit;
 							break;
@@ -905,7 +900,7 @@ namespace Drarevan.Emulation.Processor
 						{
 							instructionSize = 2;
 							instructionCycles = 3;
-							_RegisterAccumulator = (_MainMemory[(int)(byte)(_BufferTemp[1] + _RegisterX)]);
+							_RegisterAccumulator = (_MainMemory[(byte)(_BufferTemp[1] + _RegisterX)]);
                             ZeroStatusFlag = _RegisterAccumulator == 0 ? true : false;
 							SignedStatusFlag = (_RegisterAccumulator & _SignedBit)==_SignedBit;
 							break;
@@ -1003,7 +998,7 @@ namespace Drarevan.Emulation.Processor
 						{
 							instructionSize = 2;
 							instructionCycles = 3;
-							_RegisterX = (_MainMemory[(int)_BufferTemp[1]]);
+							_RegisterX = (_MainMemory[_BufferTemp[1]]);
 							ZeroStatusFlag = _RegisterX == 0 ? true : false;
 							SignedStatusFlag = (_RegisterX & _SignedBit)==_SignedBit;
 							break;
@@ -1012,7 +1007,7 @@ namespace Drarevan.Emulation.Processor
 						{
 							instructionSize = 2;
 							instructionCycles = 3;
-							_RegisterX = (_MainMemory[(int)(byte)(_BufferTemp[1] + _RegisterY)]);
+							_RegisterX = (_MainMemory[(byte)(_BufferTemp[1] + _RegisterY)]);
 							ZeroStatusFlag = _RegisterX == 0 ? true : false;
 							SignedStatusFlag = (_RegisterX & _SignedBit)==_SignedBit;
 							break;
@@ -1050,7 +1045,7 @@ namespace Drarevan.Emulation.Processor
 						{
 							instructionSize = 2;
 							instructionCycles = 3;
-							_RegisterY = (_MainMemory[(int)_BufferTemp[1]]);
+							_RegisterY = (_MainMemory[_BufferTemp[1]]);
 							ZeroStatusFlag = _RegisterY == 0 ? true : false;
 							SignedStatusFlag = (_RegisterY & _SignedBit)==_SignedBit;
 							break;
@@ -1059,7 +1054,7 @@ namespace Drarevan.Emulation.Processor
 						{
 							instructionSize = 2;
 							instructionCycles = 3;
-							_RegisterY = (_MainMemory[(int)(byte)(_BufferTemp[1] + _RegisterX)]);
+							_RegisterY = (_MainMemory[(byte)(_BufferTemp[1] + _RegisterX)]);
 							ZeroStatusFlag = _RegisterY == 0 ? true : false;
 							SignedStatusFlag = (_RegisterY & _SignedBit)==_SignedBit;
 							break;
@@ -1073,7 +1068,7 @@ namespace Drarevan.Emulation.Processor
 							instructionSize = 2;
 							instructionCycles = 3;
 							_MemoryAddress = _BufferTemp[1];
-							_Memory.Write((int)_MemoryAddress, _RegisterAccumulator);
+							_Memory.Write(_MemoryAddress, _RegisterAccumulator);
 							break;
 						}
                     case OpCodes.STA_ZX:// STA
@@ -1081,7 +1076,7 @@ namespace Drarevan.Emulation.Processor
 							instructionSize = 2;
 							instructionCycles = 3;
 							_MemoryAddress =(byte)( _BufferTemp[1] + _RegisterX);
-							_Memory.Write((int)_MemoryAddress, _RegisterAccumulator);
+							_Memory.Write(_MemoryAddress, _RegisterAccumulator);
 							break;
 						}
 					case OpCodes.STA_A:// STA
@@ -1089,7 +1084,7 @@ namespace Drarevan.Emulation.Processor
 							instructionSize = 3;
 							instructionCycles = 4;
 							_MemoryAddress = (ushort)(_BufferTemp[2] << 8 | _BufferTemp[1]);
-							_Memory.Write((int)_MemoryAddress, _RegisterAccumulator);
+							_Memory.Write(_MemoryAddress, _RegisterAccumulator);
 							break;
 						}
 					case OpCodes.STA_AX:// STA
@@ -1097,7 +1092,7 @@ namespace Drarevan.Emulation.Processor
 							instructionSize = 3;
 							instructionCycles = 4;
 							_MemoryAddress = (ushort)((_BufferTemp[2] << 8 | _BufferTemp[1]) + _RegisterX);
-							_Memory.Write((int)_MemoryAddress, _RegisterAccumulator);
+							_Memory.Write(_MemoryAddress, _RegisterAccumulator);
 							break;
 						}
 					case OpCodes.STA_AY:// STA
@@ -1105,7 +1100,7 @@ namespace Drarevan.Emulation.Processor
 							instructionSize = 3;
 							instructionCycles = 4;
 							_MemoryAddress = (ushort)((_BufferTemp[2] << 8 | _BufferTemp[1]) + _RegisterY);
-							_Memory.Write((int)_MemoryAddress, _RegisterAccumulator);
+							_Memory.Write(_MemoryAddress, _RegisterAccumulator);
 							break;
 						}
 					case OpCodes.STA_IX:
@@ -1113,7 +1108,7 @@ namespace Drarevan.Emulation.Processor
 							instructionSize = 2;
 							instructionCycles = 6;
 							ReadAddressIndirectX();
-							_Memory.Write((int)_MemoryAddress, _RegisterAccumulator);
+							_Memory.Write(_MemoryAddress, _RegisterAccumulator);
 							break;
 						}
 					case OpCodes.STA_IY:
@@ -1121,7 +1116,7 @@ namespace Drarevan.Emulation.Processor
 							instructionSize = 2;
 							instructionCycles = 6;
 							ReadAddressIndirectY();
-							_Memory.Write((int)_MemoryAddress, _RegisterAccumulator);
+							_Memory.Write(_MemoryAddress, _RegisterAccumulator);
 							break;
 						}
 					case OpCodes.STX_A:// STX
@@ -1129,7 +1124,7 @@ namespace Drarevan.Emulation.Processor
 							instructionSize = 3;
 							instructionCycles = 4;
 							_MemoryAddress = (ushort)(_BufferTemp[2] << 8 | _BufferTemp[1]);
-							_Memory.Write((int)_MemoryAddress, _RegisterX);
+							_Memory.Write(_MemoryAddress, _RegisterX);
 							break;
 						}
 					case OpCodes.STX_Z:// STX
@@ -1137,7 +1132,7 @@ namespace Drarevan.Emulation.Processor
 							instructionSize = 2;
 							instructionCycles = 3;
 							_MemoryAddress = _BufferTemp[1];
-							_Memory.Write((int)_MemoryAddress, _RegisterX);
+							_Memory.Write(_MemoryAddress, _RegisterX);
 							break;
 						}
                     case OpCodes.STX_ZY:// STX
@@ -1145,7 +1140,7 @@ namespace Drarevan.Emulation.Processor
 							instructionSize = 2;
 							instructionCycles = 3;
 							_MemoryAddress = (byte)(_BufferTemp[1] + _RegisterY);
-							_Memory.Write((int)_MemoryAddress, _RegisterX);
+							_Memory.Write(_MemoryAddress, _RegisterX);
 							break;
 						}
 					case OpCodes.STY_A:// STY
@@ -1153,7 +1148,7 @@ namespace Drarevan.Emulation.Processor
 							instructionSize = 3;
 							instructionCycles = 4;
 							_MemoryAddress = (ushort)(_BufferTemp[2] << 8 | _BufferTemp[1]);
-							_Memory.Write((int)_MemoryAddress, _RegisterY);
+							_Memory.Write(_MemoryAddress, _RegisterY);
 							break;
 						}
 					case OpCodes.STY_Z:// STY
@@ -1161,7 +1156,7 @@ namespace Drarevan.Emulation.Processor
 							instructionSize = 2;
 							instructionCycles = 3;
 							_MemoryAddress = _BufferTemp[1];
-							_Memory.Write((int)_MemoryAddress, _RegisterY);
+							_Memory.Write(_MemoryAddress, _RegisterY);
 							break;
 						}
                     case OpCodes.STY_ZX:// STY
@@ -1169,7 +1164,7 @@ namespace Drarevan.Emulation.Processor
 							instructionSize = 2;
 							instructionCycles = 3;
 							_MemoryAddress = (byte)(_BufferTemp[1] + _RegisterX);
-							_Memory.Write((int)_MemoryAddress, _RegisterY);
+							_Memory.Write(_MemoryAddress, _RegisterY);
 							break;
 						}
 					#endregion
@@ -1276,10 +1271,10 @@ namespace Drarevan.Emulation.Processor
 							_MemoryAddress = (ushort)(_BufferTemp[2] << 8 | _BufferTemp[1]);
 							tmp = _Memory.Read(_MemoryAddress);
 							tmp <<= 1;
-							_Memory.Write((int)_MemoryAddress, (byte)(0xFF & tmp));
+							_Memory.Write(_MemoryAddress, (byte)(0xFF & tmp));
 							CarryFlag = ((tmp & _StackOffset) == 0) ? false : true;
 							ZeroStatusFlag = ((tmp & (0xFF)) == 0) ? true : false;
-							SignedStatusFlag = (((int)(_SignedBit) & tmp) == 0) ? false : true;
+							SignedStatusFlag = ((_SignedBit & tmp) == 0) ? false : true;
 							break;
 						}
 					case OpCodes.ASL_ACC:
@@ -1291,7 +1286,7 @@ namespace Drarevan.Emulation.Processor
 							_RegisterAccumulator = ((byte)(tmp & 0xFF));
 							CarryFlag = ((tmp & _StackOffset) == 0) ? false : true;
 							ZeroStatusFlag = ((tmp & (0xFF)) == 0) ? true : false;
-							SignedStatusFlag = (((int)(_SignedBit) & tmp) == 0) ? false : true;
+							SignedStatusFlag = ((_SignedBit & tmp) == 0) ? false : true;
 							break;
 						}
 					case OpCodes.ASL_AX:
@@ -1301,10 +1296,10 @@ namespace Drarevan.Emulation.Processor
 							_MemoryAddress = (ushort)((_BufferTemp[2] << 8 | _BufferTemp[1]) + _RegisterX);
 							tmp = _Memory.Read(_MemoryAddress);
 							tmp <<= 1;
-							_Memory.Write((int)_MemoryAddress, (byte)(0xFF & tmp));
+							_Memory.Write(_MemoryAddress, (byte)(0xFF & tmp));
 							CarryFlag = ((tmp & _StackOffset) == 0) ? false : true;
 							ZeroStatusFlag = ((tmp & (0xFF)) == 0) ? true : false;
-							SignedStatusFlag = (((int)(_SignedBit) & tmp) == 0) ? false : true;
+							SignedStatusFlag = ((_SignedBit & tmp) == 0) ? false : true;
 							break;
 						}
 					case OpCodes.ASL_Z:
@@ -1314,10 +1309,10 @@ namespace Drarevan.Emulation.Processor
 							_MemoryAddress = _BufferTemp[1];
 							tmp = _Memory.Read(_MemoryAddress);
 							tmp <<= 1;
-							_Memory.Write((int)_MemoryAddress, (byte)(0xFF & tmp));
+							_Memory.Write(_MemoryAddress, (byte)(0xFF & tmp));
 							CarryFlag = ((tmp & _StackOffset) == 0) ? false : true;
 							ZeroStatusFlag = ((tmp & (0xFF)) == 0) ? true : false;
-							SignedStatusFlag = (((int)(_SignedBit) & tmp) == 0) ? false : true;
+							SignedStatusFlag = ((_SignedBit & tmp) == 0) ? false : true;
 							break;
 						}
 					case OpCodes.ASL_ZX:
@@ -1327,10 +1322,10 @@ namespace Drarevan.Emulation.Processor
 							_MemoryAddress = (byte)(_BufferTemp[1] + _RegisterX);
 							tmp = _Memory.Read(_MemoryAddress);
 							tmp <<= 1;
-							_Memory.Write((int)_MemoryAddress, (byte)(0xFF & tmp));
+							_Memory.Write(_MemoryAddress, (byte)(0xFF & tmp));
 							CarryFlag = ((tmp & _StackOffset) == 0) ? false : true;
 							ZeroStatusFlag = ((tmp & (0xFF)) == 0) ? true : false;
-							SignedStatusFlag = (((int)(_SignedBit) & tmp) == 0) ? false : true;
+							SignedStatusFlag = ((_SignedBit & tmp) == 0) ? false : true;
 							break;
 						}
 					case OpCodes.EOR:
@@ -1529,7 +1524,7 @@ namespace Drarevan.Emulation.Processor
 							tmp = _Memory.Read(_MemoryAddress);
 							CarryFlag = ((tmp & 1) == 0)  ? false : true;
 							tmp >>= 1;
-							_Memory.Write((int)_MemoryAddress, (byte)(tmp));
+							_Memory.Write(_MemoryAddress, (byte)(tmp));
 							
 							ZeroStatusFlag = tmp == 0 ? true : false;
 							SignedStatusFlag = false;
@@ -1555,7 +1550,7 @@ namespace Drarevan.Emulation.Processor
 							tmp = _Memory.Read(_MemoryAddress);
                             CarryFlag = ((tmp & 1) == 0) ? false : true;
 							tmp >>= 1;
-							_Memory.Write((int)_MemoryAddress, (byte)(tmp));							
+							_Memory.Write(_MemoryAddress, (byte)(tmp));							
 							ZeroStatusFlag = tmp == 0 ? true : false;
 							SignedStatusFlag = false;
 							break;
@@ -1568,7 +1563,7 @@ namespace Drarevan.Emulation.Processor
 							tmp = _Memory.Read(_MemoryAddress);
                             CarryFlag = ((tmp & 1) == 0) ? false : true;
 							tmp >>= 1;
-							_Memory.Write((int)_MemoryAddress, (byte)(tmp));							
+							_Memory.Write(_MemoryAddress, (byte)(tmp));							
 							ZeroStatusFlag = tmp == 0?true:false;
 							SignedStatusFlag = false;
 							break;
@@ -1581,7 +1576,7 @@ namespace Drarevan.Emulation.Processor
 							tmp = _Memory.Read(_MemoryAddress);
                             CarryFlag = ((tmp & 1) == 0) ? false : true;
 							tmp >>= 1;
-							_Memory.Write((int)_MemoryAddress, (byte)(tmp));							
+							_Memory.Write(_MemoryAddress, (byte)(tmp));							
 							ZeroStatusFlag = tmp == 0 ? true : false;
 							SignedStatusFlag = false;
 							break;
@@ -1594,10 +1589,10 @@ namespace Drarevan.Emulation.Processor
 							tmp = _Memory.Read(_MemoryAddress);
 							tmp <<= 1;
 							tmp |= (ushort)(CarryFlag?1:0);
-							_Memory.Write((int)_MemoryAddress, (byte)(0xFF & tmp));
+							_Memory.Write(_MemoryAddress, (byte)(0xFF & tmp));
 							CarryFlag = ((tmp & _StackOffset) == 0) ? false : true;
 							ZeroStatusFlag = ((tmp & (0xFF)) == 0) ? true : false;
-							SignedStatusFlag = (((int)(_SignedBit) & tmp) == 0) ? false : true;
+							SignedStatusFlag = ((_SignedBit & tmp) == 0) ? false : true;
 							break;
 						}
 					case OpCodes.ROL_ACC:
@@ -1610,7 +1605,7 @@ namespace Drarevan.Emulation.Processor
 							_RegisterAccumulator = ((byte)(0xFF & tmp));
 							CarryFlag = ((tmp & _StackOffset) == 0) ? false : true;
 							ZeroStatusFlag = ((tmp & (0xFF)) == 0) ? true : false;
-							SignedStatusFlag = (((int)(_SignedBit) & tmp) == 0) ? false : true;
+							SignedStatusFlag = ((_SignedBit & tmp) == 0) ? false : true;
 							break;
 						}
 					case OpCodes.ROL_Z:
@@ -1621,10 +1616,10 @@ namespace Drarevan.Emulation.Processor
 							tmp = _Memory.Read(_MemoryAddress);
 							tmp <<= 1;
 							tmp |= (ushort)(CarryFlag ? 1 : 0);
-							_Memory.Write((int)_MemoryAddress, (byte)(0xFF & tmp));
+							_Memory.Write(_MemoryAddress, (byte)(0xFF & tmp));
 							CarryFlag = ((tmp & _StackOffset) == 0) ? false : true;
 							ZeroStatusFlag = ((tmp & (0xFF)) == 0) ? true : false;
-							SignedStatusFlag = (((int)(_SignedBit) & tmp) == 0) ? false : true;
+							SignedStatusFlag = ((_SignedBit & tmp) == 0) ? false : true;
 							break;
 						}
 					case OpCodes.ROL_AX:
@@ -1635,10 +1630,10 @@ namespace Drarevan.Emulation.Processor
 							tmp = _Memory.Read(_MemoryAddress);
 							tmp <<= 1;
 							tmp |= (ushort)(CarryFlag ? 1 : 0);
-							_Memory.Write((int)_MemoryAddress, (byte)(0xFF & tmp));
+							_Memory.Write(_MemoryAddress, (byte)(0xFF & tmp));
 							CarryFlag = ((tmp & _StackOffset) == 0) ? false : true;
 							ZeroStatusFlag = ((tmp & (0xFF)) == 0) ? true : false;
-							SignedStatusFlag = (((int)(_SignedBit) & tmp) == 0) ? false : true;
+							SignedStatusFlag = ((_SignedBit & tmp) == 0) ? false : true;
 							break;
 						}
 					case OpCodes.ROL_ZX:
@@ -1649,10 +1644,10 @@ namespace Drarevan.Emulation.Processor
 							tmp = _Memory.Read(_MemoryAddress);
 							tmp <<= 1;
 							tmp |= (ushort)(CarryFlag ? 1 : 0);
-							_Memory.Write((int)_MemoryAddress, (byte)(0xFF & tmp));
+							_Memory.Write(_MemoryAddress, (byte)(0xFF & tmp));
 							CarryFlag = ((tmp & _StackOffset) == 0) ? false : true;
 							ZeroStatusFlag = ((tmp & (0xFF)) == 0) ? true : false;
-							SignedStatusFlag = (((int)(_SignedBit) & tmp) == 0) ? false : true;
+							SignedStatusFlag = ((_SignedBit & tmp) == 0) ? false : true;
 							break;
 						}
 					case OpCodes.ROR_A:
@@ -1664,9 +1659,9 @@ namespace Drarevan.Emulation.Processor
 							tmp |= (ushort)(CarryFlag?0x100:0);
 							CarryFlag = ((tmp & 1) == 0) ? false : true;;	
 							tmp >>= 1;
-							_Memory.Write((int)_MemoryAddress, (byte)(0xFF & tmp));
+							_Memory.Write(_MemoryAddress, (byte)(0xFF & tmp));
 							ZeroStatusFlag = tmp == 0 ? true : false;
-							SignedStatusFlag = (((int)(_SignedBit) & tmp) == 0) ? false : true;
+							SignedStatusFlag = ((_SignedBit & tmp) == 0) ? false : true;
 							break;
 						}
 					case OpCodes.ROR_ACC:
@@ -1679,7 +1674,7 @@ namespace Drarevan.Emulation.Processor
 							tmp >>= 1;
 							_RegisterAccumulator = ((byte)tmp);
 							ZeroStatusFlag = tmp == 0 ? true : false;
-							SignedStatusFlag = (((int)(_SignedBit) & tmp) == 0) ? false : true;
+							SignedStatusFlag = ((_SignedBit & tmp) == 0) ? false : true;
 							break;
 						}
 					case OpCodes.ROR_AX:
@@ -1691,9 +1686,9 @@ namespace Drarevan.Emulation.Processor
 							tmp |= (ushort)(CarryFlag? 0x100 : 0);
 							CarryFlag = ((tmp & 1) == 0) ? false : true;;	
 							tmp >>= 1;
-							_Memory.Write((int)_MemoryAddress, (byte)(0xFF & tmp));
+							_Memory.Write(_MemoryAddress, (byte)(0xFF & tmp));
 							ZeroStatusFlag = tmp == 0 ? true : false;
-							SignedStatusFlag = (((int)(_SignedBit) & tmp) == 0) ? false : true;
+							SignedStatusFlag = ((_SignedBit & tmp) == 0) ? false : true;
 							break;
 						}
 					case OpCodes.ROR_Z:
@@ -1705,9 +1700,9 @@ namespace Drarevan.Emulation.Processor
 							tmp |= (ushort)(CarryFlag ? 0x100 : 0);
 							CarryFlag = ((tmp & 1) == 0) ? false : true;				
 							tmp >>= 1;
-							_Memory.Write((int)_MemoryAddress, (byte)(0xFF & tmp));
+							_Memory.Write(_MemoryAddress, (byte)(0xFF & tmp));
 							ZeroStatusFlag = tmp == 0 ? true : false;
-							SignedStatusFlag = (((int)(_SignedBit) & tmp) == 0) ? false : true;
+							SignedStatusFlag = ((_SignedBit & tmp) == 0) ? false : true;
 							break;
 						}
 					case OpCodes.ROR_ZX:
@@ -1719,9 +1714,9 @@ namespace Drarevan.Emulation.Processor
 							tmp |= (ushort)(CarryFlag ? 0x100 : 0);
 							CarryFlag = ((tmp & 1) == 0) ? false : true;				
 							tmp >>= 1;
-							_Memory.Write((int)_MemoryAddress, (byte)(0xFF & tmp));
+							_Memory.Write(_MemoryAddress, (byte)(0xFF & tmp));
 							ZeroStatusFlag = tmp == 0 ? true : false;
-							SignedStatusFlag = (((int)(_SignedBit) & tmp) == 0) ? false : true;
+							SignedStatusFlag = ((_SignedBit & tmp) == 0) ? false : true;
 							break;
 						}
 					#endregion
@@ -1761,7 +1756,7 @@ namespace Drarevan.Emulation.Processor
 							instructionCycles = 4;
 							_MemoryAddress = (byte)(_BufferTemp[1] + _RegisterX);
 							tmp = _Memory.Read(_MemoryAddress);
-							tmp2 = (ushort)(_RegisterAccumulator + tmp + (CarryFlag? 1 : 0));
+							tmp2 = (ushort)(_RegisterAccumulator + tmp + (CarryFlag ? _CarryValue : 0));
 							OverFlowFlag = (~(_RegisterAccumulator ^ tmp) & (_RegisterAccumulator ^ tmp2) & _SignedBit) == 0 ? false : true;
 							CarryFlag = tmp2 > 0xFF;
 							SignedStatusFlag = (tmp2 & _SignedBit) == 0 ? false : true;
