@@ -24,7 +24,7 @@ namespace Drarevan.Emulation.Cartridge
 
             // The signature mixes the first three bytes with shifts of 0, 1 and 2, so it must
             // equal RomHeader for the file to be accepted.
-            int signature = (((int)bytes[0]) | bytes[1] << 1 | bytes[2] << 2);
+            int signature = (bytes[0] | bytes[1] << 1 | bytes[2] << 2);
 
             if(signature != RomHeader)
             {
@@ -34,20 +34,20 @@ namespace Drarevan.Emulation.Cartridge
 
             int programSize = bytes[4];
             int characterSize = bytes[5];
-            RomFlags flags = (RomFlags)(byte)(bytes[6] & 0x0F);
+            RomFlags flags = (RomFlags)(bytes[6] & 0x0F);
             // The mapper number takes its low nibble from the high nibble of byte 6 and its high
             // nibble from the high nibble of byte 7. For example, 0x10 and 0x20 give mapper 0x21.
-            MapperTypeNumber mapperType = (MapperTypeNumber)(byte)(((bytes[6] & 0xF0) >> 4) | (bytes[7] & 0xF0));
+            MapperTypeNumber mapperType = (MapperTypeNumber)(((bytes[6] & 0xF0) >> 4) | (bytes[7] & 0xF0));
             // A zero in byte 8 is treated as 1.
             int tableType = bytes[8] == 0 ? 1 : bytes[8];
 
-            // Bit 0 of byte 9 is carried into the flags as 0x20, above the four bits taken from
-            // byte 6.
-            flags = (RomFlags)(byte)((byte)flags | ((bytes[9] & 0x01) == 1 ? 0x20 : 0));
+            // Bit 0 of byte 9 is carried into the flags as IsRomPal, above the four bits taken
+            // from byte 6.
+            flags = (RomFlags)((byte)flags | ((bytes[9] & 0x01) == 1 ? (int)RomFlags.IsRomPal : 0));
 
-            // When flag bit 4 is set, a 512-byte block sits before the program data, so it starts
-            // at 528 instead of 16.
-            int startIndex = (byte)(4 & (byte)flags) == 4 ? _RomStartOffsetWithoutTrainer + 512 : _RomStartOffsetWithoutTrainer;
+            // When the trainer flag is set, a 512-byte block sits before the program data, so it
+            // starts at 528 instead of 16.
+            int startIndex = (flags & RomFlags.TrainerOption) == RomFlags.TrainerOption ? _RomStartOffsetWithoutTrainer + 512 : _RomStartOffsetWithoutTrainer;
 
             FileInfo file = new FileInfo(stream.Name);
 

@@ -266,7 +266,7 @@ namespace Drarevan.Emulation.PPU
         {
             get
             {
-                return (byte)((byte)_RegisterStatus & 0x08) == 0x08;
+                return (_RegisterStatus & PPUStatusRegister.IgnoreWrites) == PPUStatusRegister.IgnoreWrites;
             }
         }
 
@@ -274,22 +274,22 @@ namespace Drarevan.Emulation.PPU
         {
             get
             {
-                return (byte)((byte)_RegisterStatus & 0x80) == 0x80;
+                return (_RegisterStatus & PPUStatusRegister.VerticalBlank) == PPUStatusRegister.VerticalBlank;
                 
             }
             set
             {
                 if (value == true)
                 {
-                    _RegisterStatus = (PPUStatusRegister)((byte)_RegisterStatus | 0x80);
+                    _RegisterStatus |= PPUStatusRegister.VerticalBlank;
                 }
                 else
                 {
                     // XOR clears bit 7 only because the bit is tested first. Without the test it
                     // would set the bit instead.
-                    if ((byte)((byte)_RegisterStatus & 0x80) == 0x80)
+                    if ((_RegisterStatus & PPUStatusRegister.VerticalBlank) == PPUStatusRegister.VerticalBlank)
                     {
-                        _RegisterStatus = (PPUStatusRegister)((byte)_RegisterStatus ^ 0x80);
+                        _RegisterStatus ^= PPUStatusRegister.VerticalBlank;
                     }
                 }
             }
@@ -328,9 +328,9 @@ namespace Drarevan.Emulation.PPU
                 // was.
                 var status = _RegisterStatus;
 
-                if (((byte)_RegisterStatus & 0x80) == 0x80)
+                if ((_RegisterStatus & PPUStatusRegister.VerticalBlank) == PPUStatusRegister.VerticalBlank)
                 {
-                    _RegisterStatus = (PPUStatusRegister)((byte)_RegisterStatus ^ 0x80);
+                    _RegisterStatus ^= PPUStatusRegister.VerticalBlank;
                 }
 
                 //Clear out all the internal counters since the game
@@ -375,7 +375,7 @@ namespace Drarevan.Emulation.PPU
             {
                 // The first write (toggle clear) sets horizontal scroll, and the second sets
                 // vertical scroll.
-                if (((byte)_CurrentState & 0x01) == 1)
+                if ((_CurrentState & PpuState.SecondWrite) == PpuState.SecondWrite)
                 {
                     // Vertical values of 0xF0 and above are past the picture and are dropped; the
                     // toggle still flips.
@@ -383,12 +383,12 @@ namespace Drarevan.Emulation.PPU
                     {
                         _VerticalScrollRegister = value;
                     }
-                    _CurrentState = (PpuState)((byte)_CurrentState ^ 0x01);
+                    _CurrentState ^= PpuState.SecondWrite;
                 }
                 else
                 {
                     _HorizontalScrollRegister = value;
-                    _CurrentState = (PpuState)((byte)_CurrentState | 0x01);
+                    _CurrentState |= PpuState.SecondWrite;
                 }
             }
         }
@@ -399,10 +399,10 @@ namespace Drarevan.Emulation.PPU
             {
                 // The second write ORs in the low byte and only then puts the completed address
                 // into use, e.g. 0x3F00 | 0x10 = 0x3F10.
-                if (((byte)_CurrentState & 0x01) == 1)
+                if ((_CurrentState & PpuState.SecondWrite) == PpuState.SecondWrite)
                 {
                     _CurrentVRamAddressBuffer = (ushort)(_CurrentVRamAddressBuffer | value);
-                    _CurrentState = (PpuState)((byte)_CurrentState ^ 0x01);
+                    _CurrentState ^= PpuState.SecondWrite;
                     _CurrentVRamAddress = _CurrentVRamAddressBuffer;
                 }
                 else
@@ -410,7 +410,7 @@ namespace Drarevan.Emulation.PPU
                     // The first write keeps the low six bits as the high byte, so 0x7F gives
                     // 0x3F00.
                     _CurrentVRamAddressBuffer = (ushort)((value & 0x3F) << 8);
-                    _CurrentState = (PpuState)((byte)_CurrentState | 0x01);
+                    _CurrentState |= PpuState.SecondWrite;
                 }
             }
         }
