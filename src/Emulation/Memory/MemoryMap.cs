@@ -31,10 +31,10 @@ namespace Drarevan.Emulation.Memory
                 {
                     blocks.Add(
                     new MemoryBlock(
-                    (int)block.BlockAddress,
-                    (int)block.BlockLength,
-                    (int)block._BlockOffset,
-                    (int)(ushort)j));
+                    block.BlockAddress,
+                    block.BlockLength,
+                    block._BlockOffset,
+                    j));
                 }
             }
 
@@ -43,7 +43,7 @@ namespace Drarevan.Emulation.Memory
             #region Lookup Table
             // The base and end are taken from the first and last block, then the end is widened;
             // an earlier block starting lower than the first would index before the table.
-            int maximumAddress = this._MemoryBlocks[0].Address;
+            int baseAddress = this._MemoryBlocks[0].Address;
             int endAddress = this._MemoryBlocks[this._MemoryBlocks.Length - 1].EndAddress;
 
             foreach (MemoryBlock block in _MemoryBlocks)
@@ -52,13 +52,13 @@ namespace Drarevan.Emulation.Memory
                     endAddress = block.EndAddress;
             }
 
-            _MapOffset = maximumAddress;
+            _MapOffset = baseAddress;
             // The table covers base through end inclusive, one entry per address, so a 0x0000 to
             // 0x3FFF map needs 16384 entries.
-            _LookupTable = new MemoryBlock[endAddress - maximumAddress + 1];
+            _LookupTable = new MemoryBlock[endAddress - baseAddress + 1];
 
             // When blocks overlap, the later block in the list wins for that address.
-            for (int i = maximumAddress; i < endAddress; i++)
+            for (int i = baseAddress; i < endAddress; i++)
             {
                 for (int j = 0; j < _MemoryBlocks.Length; j++)
                 {
@@ -91,8 +91,7 @@ namespace Drarevan.Emulation.Memory
                 int index = block._BlockIndex;
                 offset = address - block._BlockOffset;
 
-                byte data = _MemoryStreams[index].Read(offset);
-                return data;
+                return _MemoryStreams[index].Read(offset);
             }
             catch (Exception ex)
             {
@@ -109,8 +108,7 @@ namespace Drarevan.Emulation.Memory
                 int index = block._BlockIndex;
                 offset = address - block._BlockOffset;
 
-                byte data = _MemoryStreams[index].Read(offset);
-                return data;
+                return _MemoryStreams[index].Read(offset);
             }
             catch (Exception ex)
             {
@@ -124,28 +122,28 @@ namespace Drarevan.Emulation.Memory
             // apart and copied in behind the bytes already read, since a stream copies to the
             // start of the buffer it is given.
             MemoryBlock block = _LookupTable[address - _MapOffset];
-            int numtowrite = count;
+            int numtoread = count;
             int length;
-            int _BlockOffset = block._BlockOffset;
-            int _BlockIndex = block._BlockIndex;
-            int offset = address - _BlockOffset;
-            length = block.GetLength(address, (ushort)numtowrite);
-            _MemoryStreams[(int)_BlockIndex].Read(buffer, offset, length);
+            int blockOffset = block._BlockOffset;
+            int blockIndex = block._BlockIndex;
+            int offset = address - blockOffset;
+            length = block.GetLength(address, (ushort)numtoread);
+            _MemoryStreams[blockIndex].Read(buffer, offset, length);
             address += (ushort)length;
-            numtowrite -= length;
+            numtoread -= length;
 
-            while (numtowrite > 0)
+            while (numtoread > 0)
             {
                 block = _LookupTable[address - _MapOffset];
-                length = block.GetLength(address, (ushort)numtowrite);
-                _BlockOffset = block._BlockOffset;
-                _BlockIndex = block._BlockIndex;
-                offset = address - _BlockOffset;
+                length = block.GetLength(address, (ushort)numtoread);
+                blockOffset = block._BlockOffset;
+                blockIndex = block._BlockIndex;
+                offset = address - blockOffset;
                 byte[] part = new byte[length];
-                _MemoryStreams[(int)_BlockIndex].Read(part, offset, length);
-                Buffer.BlockCopy(part, 0, buffer, count - numtowrite, length);
+                _MemoryStreams[blockIndex].Read(part, offset, length);
+                Buffer.BlockCopy(part, 0, buffer, count - numtoread, length);
                 address += (ushort)length;
-                numtowrite -= length;
+                numtoread -= length;
             }
         }
 
@@ -159,7 +157,7 @@ namespace Drarevan.Emulation.Memory
                 MemoryBlock block = this._LookupTable[address - _MapOffset];
                 int numtowrite = count;
                 int length = block.GetLength((ushort)address, (ushort)numtowrite);
-                this._MemoryStreams[(int)block._BlockIndex].Write(buffer, address - block._BlockOffset, length);
+                this._MemoryStreams[block._BlockIndex].Write(buffer, address - block._BlockOffset, length);
                 address += (ushort)length;
                 numtowrite -= length;
 
@@ -169,7 +167,7 @@ namespace Drarevan.Emulation.Memory
                     length = block.GetLength((ushort)address, (ushort)numtowrite);
                     byte[] part = new byte[length];
                     Buffer.BlockCopy(buffer, count - numtowrite, part, 0, length);
-                    this._MemoryStreams[(int)block._BlockIndex].Write(part, address - block._BlockOffset, length);
+                    this._MemoryStreams[block._BlockIndex].Write(part, address - block._BlockOffset, length);
                     address += (ushort)length;
                     numtowrite -= length;
                 }

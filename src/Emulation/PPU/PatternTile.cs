@@ -114,19 +114,19 @@ namespace Drarevan.Emulation.PPU
             int shift = 63;
             int bitValue;
             byte* p = startPixel;
-            byte* pPixel;
-            byte* pPixelG;
-            byte* pPixelR;
             byte* pPixelA;
+            byte* pPixelR;
+            byte* pPixelG;
+            byte* pPixelB;
 
-            for( int y = 0; y < TileWidth; y++ )
+            for( int y = 0; y < TileHeight; y++ )
             {
                 // Starts at bit 7 of the row and counts down, so the highest bit of each row byte
                 // lands in the leftmost column. This mirrors GetPixel, where x=0 reads bit 0.
                 shift = ( y * 8 ) + 7;
                 p = startPixel + (y*stride);
 
-                for( int x = 0; x < TileHeight; x++)
+                for( int x = 0; x < TileWidth; x++)
                 {
                     // Interpret the color for each pixel
 
@@ -138,15 +138,15 @@ namespace Drarevan.Emulation.PPU
                     // pixel unchanged.
                     if (bitValue > 0) //else is transparent color
                     {
-                        pPixelA = p + (x * pixelSize);
-                        pPixelR = pPixelA+1;
-                        pPixelG = pPixelR + 1;
-                        pPixel = pPixelG + 1;
+                        pPixelB = p + (x * pixelSize);
+                        pPixelG = pPixelB+1;
+                        pPixelR = pPixelG + 1;
+                        pPixelA = pPixelR + 1;
 
-                        *pPixelA = (byte)((uint)bitValue & 0x000000FF);			// Blue
-                        *pPixelR = (byte)(((uint)bitValue & 0x0000FF00) >> 8);	// Green
-                        *pPixelG = (byte)(((uint)bitValue & 0x00FF0000) >> 16); // Red
-                        *pPixel  = (byte)(((uint)bitValue & 0xFF000000) >> 24);	// Alpha
+                        *pPixelB = (byte)((uint)bitValue & 0x000000FF);			// Blue
+                        *pPixelG = (byte)(((uint)bitValue & 0x0000FF00) >> 8);	// Green
+                        *pPixelR = (byte)(((uint)bitValue & 0x00FF0000) >> 16); // Red
+                        *pPixelA = (byte)(((uint)bitValue & 0xFF000000) >> 24);	// Alpha
                     }
 
                     shift--;
@@ -198,8 +198,6 @@ namespace Drarevan.Emulation.PPU
                 {
                     pPlane0 = startPlane;
                     pPlane1 = startPlane + 7;
-                    byteIndex = 0;
-
                     byteIndex = 0;
 
                     for( ; byteIndex < 4 ; byteIndex++ )
