@@ -200,7 +200,7 @@ namespace Drarevan.Emulation
                 // Returns 0 before any frame is timed, which also avoids dividing by zero.
                 if (this._Frame == 0 || this._Time == 0)
                     return 0;
-                double fps =  (Double)(this._Time / this._Frame);
+                double millisecondsPerFrame = this._Time / this._Frame;
 
                 // Reading the value after 200 frames clears the totals, so the next reading starts
                 // a new average.
@@ -210,7 +210,7 @@ namespace Drarevan.Emulation
                     this._Time = 0; 
                 }
 
-                return (float)Math.Round(1000 / (fps), 3); 
+                return (float)Math.Round(1000 / millisecondsPerFrame, 3); 
             }
         }
     }

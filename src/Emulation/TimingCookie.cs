@@ -36,9 +36,9 @@ namespace Drarevan.Emulation
 
         #region Initialization
 
-        public TimingCookie(float operationsPerMillsecond)
+        public TimingCookie(float operationsPerMillisecond)
         {
-            _RequiredOps = operationsPerMillsecond;
+            _RequiredOps = operationsPerMillisecond;
 
             // The stopwatch is created but not started here. Update reads a zero elapsed time
             // until the watch is started.

@@ -19,18 +19,18 @@ namespace Drarevan.Emulation.Games
             {
                 List<String> list = new List<string>();
 
-                String og = null;
+                String cartName = null;
 
                 // Lists the distinct cart names that differ from the game name, in first-seen
                 // order.
                 for(int i = 0; i < _Carts.Count; i++)
                 {
-                    og = _Carts[i].CartName;
+                    cartName = _Carts[i].CartName;
 
-                    if(og == _GameName)
+                    if(cartName == _GameName)
                         continue;
 
-                    if(!list.Contains(og))
+                    if(!list.Contains(cartName))
                         list.Add(_Carts[i].CartName);
                 }
 

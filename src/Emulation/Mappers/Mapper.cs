@@ -17,7 +17,7 @@ namespace Drarevan.Emulation.Mappers
     {
         private readonly MapperInformation _MapperInformation;
         private Cart _Cart;
-        private CartridgeFileInfo _CartfileInfo;
+        private CartridgeFileInfo _CartFileInfo;
 
         private int[] _VideoRomOffsets;
         private int[] _ProgramRomOffsets;
@@ -64,7 +64,7 @@ namespace Drarevan.Emulation.Mappers
 
         public CartridgeFileInfo CartInfo
         {
-            get { return _CartfileInfo; }
+            get { return _CartFileInfo; }
         }
 
         public MemoryBankStream PrgRomBankOne
@@ -128,7 +128,7 @@ namespace Drarevan.Emulation.Mappers
                 throw new MapperInitializationException();
 
             _Cart = cart;
-            _CartfileInfo = cart.FileInfo;
+            _CartFileInfo = cart.FileInfo;
         }
 
         public virtual void OnInit(Cart cart)

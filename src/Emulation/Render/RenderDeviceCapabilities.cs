@@ -12,14 +12,14 @@ namespace Drarevan.Emulation.Render
         where TDeviceSettings : RenderDeviceSettings<TCaps, TDeviceSettings, TRenderBase>
         where TRenderBase : RenderDevice<TCaps, TDeviceSettings, TRenderBase>
     {
-        int _MaxInstanace;
+        int _MaxInstance;
 
         RenderDeviceType _DeviceType;
 
         protected internal RenderDeviceCapabilities(RenderDeviceType deviceType, int maxInstance)
         {
             this._DeviceType = deviceType;
-            this._MaxInstanace = maxInstance;
+            this._MaxInstance = maxInstance;
         }
 
         public abstract RenderDeviceItem DefaultDevice { get; }
@@ -30,7 +30,7 @@ namespace Drarevan.Emulation.Render
 
         public int MaxInstance
         {
-            get { return this._MaxInstanace; }
+            get { return this._MaxInstance; }
         }
 
         public virtual TDeviceSettings DefaultSettings

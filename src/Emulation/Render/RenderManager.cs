@@ -20,10 +20,8 @@ namespace Drarevan.Emulation.Render
         {
             get
             {
-				RenderSettings renderSettings = new RenderSettings(new DirectDrawRenderCapabilities().DefaultSettings,
+				return new RenderSettings(new DirectDrawRenderCapabilities().DefaultSettings,
 					new DxSoundCapabilities().DefaultSettings, new KeyboardInputCapabilities().DefaultSettings);
-
-                return renderSettings;
             }
         }
     }

@@ -12,12 +12,12 @@ namespace Drarevan.Emulation.Sound
         private byte _PulseOneFineTune;
         private byte _PulseOneCoarseTune;
 
-        public ApuPulse(byte control, byte ramp, byte fineTune, byte corseTune)
+        public ApuPulse(byte control, byte ramp, byte fineTune, byte coarseTune)
         {
             this._PulseControl = control;
             this._PulseOneRampControl = ramp;
             this._PulseOneFineTune = fineTune;
-            this._PulseOneCoarseTune = corseTune; 
+            this._PulseOneCoarseTune = coarseTune; 
         }
     
         

@@ -19,7 +19,7 @@ namespace Drarevan.Emulation.Util
 		bool TryGetReference(out TObj obj);
 		bool TryGetReference(PersistReferenceType persist, out TObj obj);
 
-		bool AccquireStrongReference();
+		bool AcquireStrongReference();
 		void ReleaseStrongReference();
 	}
 }

@@ -195,7 +195,7 @@ namespace Drarevan.Emulation.Util
         [Conditional("TRACE"), DebuggerHidden]
         public static void Flush(TraceSubsystem subsys)
         {
-            if (_LoggerInternal.IsDiposed)
+            if (_LoggerInternal.IsDisposed)
                 return;
 
 			DebugTraceSource source = GetSubsystem(subsys);
@@ -207,7 +207,7 @@ namespace Drarevan.Emulation.Util
         [Conditional("TRACE")]
         public static void FlushAll()
         {
-            if ( _LoggerInternal.IsDiposed )
+            if ( _LoggerInternal.IsDisposed )
                 return;
 
             for (int i = 0; i < _Sources.Length; i++)
@@ -235,7 +235,7 @@ namespace Drarevan.Emulation.Util
             {
 
             }
-            public bool IsDiposed
+            public bool IsDisposed
             {
                 get { return _IsDisposed; }
             }

@@ -82,12 +82,12 @@ namespace Drarevan.Reflection.Discovery
             // search type.
             bool hasMember = (memberFoundHandler != null) || 
                 (attributeFilter != null && (attributeFilter.SearchType == SearchType.Member || attributeFilter.SearchType == SearchType.Type));
-            bool hasAttribut = attributeFilter != null && (attributeFilter.SearchType == SearchType.Attribute) && attributeFoundHandler != null; 
+            bool hasAttribute = attributeFilter != null && (attributeFilter.SearchType == SearchType.Attribute) && attributeFoundHandler != null; 
 
             
             for (int i = 0; i < assemblies.Length; i++)
             {
-                if (hasAttribut)
+                if (hasAttribute)
                 {
                     attributes = CustomAttributeData.GetCustomAttributes(assemblies[i]) ;
                     attributeFoundHandler(attributes, state); 

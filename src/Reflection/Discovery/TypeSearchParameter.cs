@@ -18,9 +18,8 @@ namespace Drarevan.Reflection.Discovery
         /// </summary>
         public TypeSearchParameter(TypeSearchParameterType searchType, object arg)
         {
-            object parameter = CheckParameterValue(searchType, arg);
             this._SearchType = searchType;
-            this._Parameter = parameter;
+            this._Parameter = CheckParameterValue(searchType, arg);
         }
 
         public TypeSearchParameterType ParameterType
@@ -37,8 +36,7 @@ namespace Drarevan.Reflection.Discovery
                 // still goes through validation.
                 if (value == this._Parameter)
                     return;
-                object parameter = CheckParameterValue(this._SearchType, value);
-                this._Parameter = parameter;
+                this._Parameter = CheckParameterValue(this._SearchType, value);
             }
         }
    

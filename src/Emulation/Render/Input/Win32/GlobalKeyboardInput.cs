@@ -36,13 +36,12 @@ namespace Drarevan.Emulation.Render.Input.Win32
             // value from 1 to 8, always for player 0.
             for (int i = 0; i < _NesInputKeys.Length; ++i)
             {
-                var value = _NesInputKeys[i];
-                if (value == key)
+                if (_NesInputKeys[i] == key)
                 {
                     if (m.Msg == 0x100)
-                        NesKeyPressed(0, (NesInputButton)((byte)((i % 8) + 1)));
+                        NesKeyPressed(0, (NesInputButton)((i % 8) + 1));
                     else
-                        NesKeyReleased(0, (NesInputButton)((byte)((i % 8) + 1)));
+                        NesKeyReleased(0, (NesInputButton)((i % 8) + 1));
 
                     // Returning true consumes the key, so mapped keys never reach the focused
                     // control.

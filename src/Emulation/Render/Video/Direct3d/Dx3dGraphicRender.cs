@@ -129,7 +129,7 @@ namespace Drarevan.Emulation.Render.Video.Direct3d
         {
             GraphicsStream gs = this._BackgroundTexture.LockRectangle(0, LockFlags.None);
             SurfaceDescription desc = this._BackgroundTexture.GetLevelDescription(0);
-            WriteTable((NameAttributeTable)null, gs.InternalData, desc.Width, 4);
+            WriteTable(null, gs.InternalData, desc.Width, 4);
             this._BackgroundTexture.UnlockRectangle(0); 
         }
 
@@ -139,14 +139,11 @@ namespace Drarevan.Emulation.Render.Video.Direct3d
         /// </summary>
         protected void RenderBackground()
         { 
-            float x = (float)this.Width / 2;
-            float y = (float)this.Height / 2;
-            SizeF size = new SizeF(x, y);
-            Rectangle rectangle1 = new Rectangle(0, 0, 256, 256);
+            Rectangle sourceRectangle = new Rectangle(0, 0, 256, 256);
             using (this._BackgroundSprite = new Sprite(this._RenderDevice))
             {
                 _BackgroundSprite.Begin(Microsoft.DirectX.Direct3D.SpriteFlags.None);
-                _BackgroundSprite.Draw2D(this._BackgroundTexture, rectangle1, new SizeF((float)this.Width, (float)this.Height * 4), new PointF(0, 0), Color.White); 
+                _BackgroundSprite.Draw2D(this._BackgroundTexture, sourceRectangle, new SizeF(this.Width, this.Height * 4), new PointF(0, 0), Color.White); 
                 _BackgroundSprite.End(); 
             }            
         }

@@ -36,8 +36,7 @@ namespace Drarevan.Emulation.Render.Video.Gdi
             {
                 if ((DeviceItem.Id is Guid))
                 {
-                    Guid obj = (Guid)DeviceItem.Id;
-                    return obj;
+                    return (Guid)DeviceItem.Id;
                 }
 
                 return Guid.Empty;
