@@ -117,11 +117,11 @@ namespace Drarevan.Emulation.Processor
             {
                 if ((byte)(_RegisterStatus & (StatusRegisterFlags)_SignedBit) == _SignedBit)
                 {
-                    return (short)(_RegisterAccumulator | ((byte)(_RegisterStatus & StatusRegisterFlags.Carry) == (byte)StatusRegisterFlags.Carry ? _StackOffset * 2 : _StackOffset) * -1);
+                    return (short)(_RegisterAccumulator | ((_RegisterStatus & StatusRegisterFlags.Carry) == StatusRegisterFlags.Carry ? _StackOffset * 2 : _StackOffset) * -1);
                 }
                 else
                 {
-                    return (short)((ushort)(_RegisterAccumulator | ((byte)(_RegisterStatus & StatusRegisterFlags.Carry) == (byte)StatusRegisterFlags.Carry ? _StackOffset : 0)));
+                    return (short)((ushort)(_RegisterAccumulator | ((_RegisterStatus & StatusRegisterFlags.Carry) == StatusRegisterFlags.Carry ? _StackOffset : 0)));
                 }
             }
             set
@@ -175,19 +175,19 @@ namespace Drarevan.Emulation.Processor
         {
             get 
             {
-                return (byte)(_RegisterStatus & StatusRegisterFlags.InterruptsEnabled) == (byte)StatusRegisterFlags.InterruptsEnabled;
+                return (_RegisterStatus & StatusRegisterFlags.InterruptsEnabled) == StatusRegisterFlags.InterruptsEnabled;
             }
             set
             {
                 if (value)
                 {
-                    _RegisterStatus = (StatusRegisterFlags)((byte)_RegisterStatus | (byte)StatusRegisterFlags.InterruptsEnabled);
+                    _RegisterStatus |= StatusRegisterFlags.InterruptsEnabled;
                 }
                 else
                 {
-                    if ((byte)(_RegisterStatus & StatusRegisterFlags.InterruptsEnabled) == (byte)StatusRegisterFlags.InterruptsEnabled)
+                    if ((_RegisterStatus & StatusRegisterFlags.InterruptsEnabled) == StatusRegisterFlags.InterruptsEnabled)
                     {
-                        _RegisterStatus = (StatusRegisterFlags)((byte)_RegisterStatus ^ (byte)StatusRegisterFlags.InterruptsEnabled);
+                        _RegisterStatus ^= StatusRegisterFlags.InterruptsEnabled;
                     }
                 }
             }
@@ -197,19 +197,19 @@ namespace Drarevan.Emulation.Processor
         {
             get
             {
-                return (byte)(_RegisterStatus & StatusRegisterFlags.Carry) == (byte)StatusRegisterFlags.Carry;
+                return (_RegisterStatus & StatusRegisterFlags.Carry) == StatusRegisterFlags.Carry;
             }
             set
             {
                 if (value)
                 {
-                    _RegisterStatus = (StatusRegisterFlags)((byte)_RegisterStatus | (byte)StatusRegisterFlags.Carry);
+                    _RegisterStatus |= StatusRegisterFlags.Carry;
                 }
                 else
                 {
-                    if ((byte)(_RegisterStatus & StatusRegisterFlags.Carry) == (byte)StatusRegisterFlags.Carry)
+                    if ((_RegisterStatus & StatusRegisterFlags.Carry) == StatusRegisterFlags.Carry)
                     {
-                        _RegisterStatus = (StatusRegisterFlags)((byte)_RegisterStatus ^ (byte)StatusRegisterFlags.Carry);
+                        _RegisterStatus ^= StatusRegisterFlags.Carry;
                     }
                 }
             }
@@ -220,19 +220,19 @@ namespace Drarevan.Emulation.Processor
         {
             get
             {
-                return (byte)(_RegisterStatus & StatusRegisterFlags.Break) == (byte)StatusRegisterFlags.Break;
+                return (_RegisterStatus & StatusRegisterFlags.Break) == StatusRegisterFlags.Break;
             }
             set
             {
                 if (value)
                 {
-                    _RegisterStatus = (StatusRegisterFlags)((byte)_RegisterStatus|(byte)StatusRegisterFlags.Break);
+                    _RegisterStatus |= StatusRegisterFlags.Break;
                 }
                 else
                 {
-                    if ((byte)(_RegisterStatus & StatusRegisterFlags.Break) == (byte)StatusRegisterFlags.Break)
+                    if ((_RegisterStatus & StatusRegisterFlags.Break) == StatusRegisterFlags.Break)
                     {
-                        _RegisterStatus = (StatusRegisterFlags)((byte)_RegisterStatus ^ (byte)StatusRegisterFlags.Break);
+                        _RegisterStatus ^= StatusRegisterFlags.Break;
                     }
                 }
             }
@@ -242,19 +242,19 @@ namespace Drarevan.Emulation.Processor
         {
             get
             {
-                return (byte)(_RegisterStatus & StatusRegisterFlags.Overflow) == (byte)StatusRegisterFlags.Overflow;
+                return (_RegisterStatus & StatusRegisterFlags.Overflow) == StatusRegisterFlags.Overflow;
             }
             set
             {
                 if (value)
                 {
-                    _RegisterStatus = (StatusRegisterFlags)((byte)_RegisterStatus | (byte)StatusRegisterFlags.Overflow);
+                    _RegisterStatus |= StatusRegisterFlags.Overflow;
                 }
                 else
                 {
-                    if ((byte)(_RegisterStatus & StatusRegisterFlags.Overflow) == (byte)StatusRegisterFlags.Overflow)
+                    if ((_RegisterStatus & StatusRegisterFlags.Overflow) == StatusRegisterFlags.Overflow)
                     {
-                        _RegisterStatus = (StatusRegisterFlags)((byte)_RegisterStatus ^ (byte)StatusRegisterFlags.Overflow);
+                        _RegisterStatus ^= StatusRegisterFlags.Overflow;
                     }
                 }
             }
@@ -264,19 +264,19 @@ namespace Drarevan.Emulation.Processor
         {
             get
             {
-                return (byte)(_RegisterStatus & StatusRegisterFlags.Decimal) == (byte)StatusRegisterFlags.Decimal;
+                return (_RegisterStatus & StatusRegisterFlags.Decimal) == StatusRegisterFlags.Decimal;
             }
             set
             {
                 if (value)
                 {
-                    _RegisterStatus = (StatusRegisterFlags)((byte)_RegisterStatus | (byte)StatusRegisterFlags.Decimal);
+                    _RegisterStatus |= StatusRegisterFlags.Decimal;
                 }
                 else
                 {
-                    if ((byte)(_RegisterStatus & StatusRegisterFlags.Decimal) == (byte)StatusRegisterFlags.Decimal)
+                    if ((_RegisterStatus & StatusRegisterFlags.Decimal) == StatusRegisterFlags.Decimal)
                     {
-                        _RegisterStatus = (StatusRegisterFlags)((byte)_RegisterStatus ^ (byte)StatusRegisterFlags.Decimal);
+                        _RegisterStatus ^= StatusRegisterFlags.Decimal;
                     }
                 }
             }
@@ -287,19 +287,19 @@ namespace Drarevan.Emulation.Processor
         {
             get
             {
-                return (byte)(_RegisterStatus & StatusRegisterFlags.Zero) == (byte)StatusRegisterFlags.Zero;
+                return (_RegisterStatus & StatusRegisterFlags.Zero) == StatusRegisterFlags.Zero;
             }
             set
             {
                 if (value)
                 {
-                    _RegisterStatus = (StatusRegisterFlags)((byte)_RegisterStatus | (byte)StatusRegisterFlags.Zero);
+                    _RegisterStatus |= StatusRegisterFlags.Zero;
                 }
                 else
                 {
-                    if ((byte)(_RegisterStatus & StatusRegisterFlags.Zero) == (byte)StatusRegisterFlags.Zero)
+                    if ((_RegisterStatus & StatusRegisterFlags.Zero) == StatusRegisterFlags.Zero)
                     {
-                        _RegisterStatus = (StatusRegisterFlags)((byte)_RegisterStatus ^ (byte)StatusRegisterFlags.Zero);
+                        _RegisterStatus ^= StatusRegisterFlags.Zero;
                     }
                 }
             }
@@ -310,19 +310,19 @@ namespace Drarevan.Emulation.Processor
         {
             get
             {
-                return (byte)(_RegisterStatus & StatusRegisterFlags.Signed) == (byte)StatusRegisterFlags.Signed;
+                return (_RegisterStatus & StatusRegisterFlags.Signed) == StatusRegisterFlags.Signed;
             }
             set
             {
                 if (value)
                 {
-                    _RegisterStatus = (StatusRegisterFlags)((byte)_RegisterStatus | (byte)StatusRegisterFlags.Signed);
+                    _RegisterStatus |= StatusRegisterFlags.Signed;
                 }
                 else
                 {
-                    if ((byte)(_RegisterStatus & StatusRegisterFlags.Signed) == (byte)StatusRegisterFlags.Signed)
+                    if ((_RegisterStatus & StatusRegisterFlags.Signed) == StatusRegisterFlags.Signed)
                     {
-                        _RegisterStatus = (StatusRegisterFlags)((byte)_RegisterStatus ^ (byte)StatusRegisterFlags.Signed);
+                        _RegisterStatus ^= StatusRegisterFlags.Signed;
                     }
                 }
             }
