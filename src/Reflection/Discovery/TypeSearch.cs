@@ -103,35 +103,21 @@ namespace Drarevan.Reflection.Discovery
 
                     if (hasMember)
                     {
-                        // Without a member filter, or with an attribute handler, each type's members
-                        // are reported here; otherwise the filtered pass below reports them.
-                        if (memberFilter == null || attributeFoundHandler != null ||
-                            (attributeFoundHandler != null && attributeFilter != null && (attributeFilter.SearchType == SearchType.Member || attributeFilter.SearchType == SearchType.Type)))
+                        // Each type's members are reported once, through the member filter when
+                        // there is one.
+                        for (int k = 0; k < types.Length; k++)
                         {
-                            for (int k = 0; k < types.Length; k++)
+                            if (attributeFilter != null && attributeFilter.SearchType == SearchType.Type && attributeFoundHandler != null)
                             {
-                                if (attributeFilter != null && attributeFilter.SearchType == SearchType.Type && attributeFoundHandler != null)
-                                {
-                                    attributes = CustomAttributeData.GetCustomAttributes(types[k]);
-                                    attributeFoundHandler(attributes, state);
-                                }
-
-                                members = memberFilter == null ?
-                                    types[k].GetMembers() :
-                                    types[k].FindMembers(memberFilter.MemberTypes, memberFilter.BindingFlags, new MemberFilter(memberFilter.CheckMember), memberFilter.Filter);
-                                if (memberFoundHandler != null)
-                                    memberFoundHandler(members, state);
+                                attributes = CustomAttributeData.GetCustomAttributes(types[k]);
+                                attributeFoundHandler(attributes, state);
                             }
-                        }
 
-                        if (memberFilter != null && attributeFoundHandler == null)
-                        {
-                            for (int k = 0; k < types.Length; k++)
-                            {
-                                members = types[k].FindMembers(memberFilter.MemberTypes, memberFilter.BindingFlags, new MemberFilter(memberFilter.CheckMember), memberFilter.Filter);
-                                if (memberFoundHandler != null)
-                                    memberFoundHandler(members, state);
-                            }                       
+                            members = memberFilter == null ?
+                                types[k].GetMembers() :
+                                types[k].FindMembers(memberFilter.MemberTypes, memberFilter.BindingFlags, new MemberFilter(memberFilter.CheckMember), memberFilter.Filter);
+                            if (memberFoundHandler != null)
+                                memberFoundHandler(members, state);
                         }
                     }
                 }
