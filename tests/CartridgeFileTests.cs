@@ -36,7 +36,10 @@ namespace Drarevan.Emulation.Tests
             for (int i = 0; i < graphics.Length; i++)
                 graphics[i] = (byte)(i * 3);
             string source = TestCarts.Write(program, graphics, 3);
-            File.WriteAllBytes(source, Patch(File.ReadAllBytes(source), 6, 0x33, 9, 0x01)); // vertical, battery, PAL
+            byte[] image = File.ReadAllBytes(source);
+            image[6] = 0x33;                            // vertical, battery
+            image[9] = 0x01;                            // PAL
+            File.WriteAllBytes(source, image);
             string copy = Path.Combine(TestCarts.TempFolder(), "copy.nes");
 
             DumpManager.Convert(DumpManager.LoadCart(source), new iNesCartDumpReader(), copy);
@@ -53,13 +56,6 @@ namespace Drarevan.Emulation.Tests
             Assert.True(info.UseVerticalMirroring && info.HasBatteryPackRam && info.IsPal);
             Assert.False(info.HasTrainer);
             Assert.Equal(File.ReadAllBytes(source).Skip(16), File.ReadAllBytes(copy).Skip(16));
-        }
-
-        private static byte[] Patch(byte[] image, int index, byte value, int secondIndex, byte secondValue)
-        {
-            image[index] = value;
-            image[secondIndex] = secondValue;
-            return image;
         }
 
         [Fact]

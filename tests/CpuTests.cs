@@ -78,7 +78,7 @@ namespace Drarevan.Emulation.Tests
         [Fact]
         public void The_accumulator_value_keeps_its_sign_and_ninth_bit_in_the_flags()
         {
-            Cpu6502 cpu = TestCarts.Parts(new byte[] { 0x4C, 0x00, 0xC0 }).Cpu;
+            Cpu6502 cpu = TestCarts.Parts(TestCarts.Loop).Cpu;
             foreach (short value in new short[] { 5, 300, -5, -300 })
             {
                 cpu.RegisterAccumulator = value;

@@ -53,6 +53,16 @@ namespace Drarevan.Emulation.Tests
             return graphics;
         }
 
+        private static int ScreenPixel(Point point)
+        {
+            using (Bitmap screen = new Bitmap(1, 1))
+            {
+                using (Graphics graphics = Graphics.FromImage(screen))
+                    graphics.CopyFromScreen(point, Point.Empty, screen.Size);
+                return screen.GetPixel(0, 0).ToArgb();
+            }
+        }
+
         [Fact]
         public void A_mapper_zero_cartridge_is_drawn_in_its_palette_colours_at_sixty_frames_a_second()
         {
@@ -91,12 +101,7 @@ namespace Drarevan.Emulation.Tests
                     host.Run();
                 }
                 area = window.RectangleToScreen(window.ClientRectangle);
-                using (Bitmap screen = new Bitmap(1, 1))
-                {
-                    using (Graphics graphics = Graphics.FromImage(screen))
-                        graphics.CopyFromScreen(area.Location + new Size(20, 20), Point.Empty, screen.Size);
-                    Assert.Equal(Color.FromArgb(0xDB, 0x2B, 0x00).ToArgb(), screen.GetPixel(0, 0).ToArgb());
-                }
+                Assert.Equal(Color.FromArgb(0xDB, 0x2B, 0x00).ToArgb(), ScreenPixel(area.Location + new Size(20, 20)));
 
                 Assert.InRange(host.Fps, 50f, 70f);
                 host.Close();
@@ -118,13 +123,7 @@ namespace Drarevan.Emulation.Tests
                         return;
                     timer.Stop();
                     Form window = Application.OpenForms.OfType<MainForm>().Last();
-                    Point origin = window.PointToScreen(Point.Empty);
-                    using (Bitmap screen = new Bitmap(1, 1))
-                    {
-                        using (Graphics graphics = Graphics.FromImage(screen))
-                            graphics.CopyFromScreen(origin, Point.Empty, screen.Size);
-                        corner = screen.GetPixel(0, 0).ToArgb();
-                    }
+                    corner = ScreenPixel(window.PointToScreen(Point.Empty));
                     window.Close();
                 };
                 timer.Interval = 100;

@@ -5,12 +5,10 @@ namespace Drarevan.Emulation.Tests
 {
     public class MemoryMapTests
     {
-        private static readonly byte[] _Loop = { 0x4C, 0x00, 0xC0 };
-
         [Fact]
         public void Main_memory_is_mirrored_up_to_0x1FFF_and_no_address_throws()
         {
-            CpuMemoryMap memory = TestCarts.Parts(_Loop).Memory;
+            CpuMemoryMap memory = TestCarts.Parts(TestCarts.Loop).Memory;
 
             memory.Write(0x0801, 7);
             Assert.Equal(7, memory.Read(0x0001));
@@ -28,7 +26,7 @@ namespace Drarevan.Emulation.Tests
         [Fact]
         public void Buffer_reads_and_writes_across_two_blocks_keep_each_byte_in_its_place()
         {
-            CpuMemoryMap memory = TestCarts.Parts(_Loop).Memory;
+            CpuMemoryMap memory = TestCarts.Parts(TestCarts.Loop).Memory;
 
             memory.Write(new byte[] { 1, 2, 3, 4 }, 0x07FE, 4);
             Assert.Equal(2, memory.Read(0x07FF));
@@ -42,7 +40,7 @@ namespace Drarevan.Emulation.Tests
         [Fact]
         public void Writing_0x4014_copies_a_page_into_sprite_memory_and_raises_dma_once()
         {
-            TestParts parts = TestCarts.Parts(_Loop);
+            TestParts parts = TestCarts.Parts(TestCarts.Loop);
             CpuMemoryMap memory = parts.Memory;
             for (int i = 0; i < 0x100; i++)
                 memory.Write(0x0300 + i, (byte)i);
@@ -58,7 +56,7 @@ namespace Drarevan.Emulation.Tests
         [Fact]
         public void Controller_port_one_hands_out_its_buttons_after_a_strobe()
         {
-            TestParts parts = TestCarts.Parts(_Loop);
+            TestParts parts = TestCarts.Parts(TestCarts.Loop);
             CpuMemoryMap memory = parts.Memory;
             parts.Controller.PortOne._RegisterOne = 0x05;
 

@@ -13,7 +13,7 @@ namespace Drarevan.Emulation.Tests
     {
         private static CpuMemoryMap Memory()
         {
-            return TestCarts.Parts(new byte[] { 0x4C, 0x00, 0xC0 }).Memory;
+            return TestCarts.Parts(TestCarts.Loop).Memory;
         }
 
         private static void SetAddress(CpuMemoryMap memory, int address)
@@ -46,7 +46,7 @@ namespace Drarevan.Emulation.Tests
         [Fact]
         public void Reading_the_status_clears_vertical_blank_and_the_write_toggle()
         {
-            TestParts parts = TestCarts.Parts(new byte[] { 0x4C, 0x00, 0xC0 });
+            TestParts parts = TestCarts.Parts(TestCarts.Loop);
             CpuMemoryMap memory = parts.Memory;
             parts.Ppu.InVBlank = true;
             memory.Write(0x2006, 0x3F);                 // a first write, then the toggle is cleared
@@ -94,7 +94,7 @@ namespace Drarevan.Emulation.Tests
         [Fact]
         public void The_sprite_address_register_sets_where_sprite_data_goes()
         {
-            TestParts parts = TestCarts.Parts(new byte[] { 0x4C, 0x00, 0xC0 });
+            TestParts parts = TestCarts.Parts(TestCarts.Loop);
             parts.Memory.Write(0x2003, 0x05);
             parts.Memory.Write(0x2004, 0xAB);
             parts.Memory.Write(0x2004, 0xCD);

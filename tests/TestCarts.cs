@@ -22,6 +22,11 @@ namespace Drarevan.Emulation.Tests
     internal static class TestCarts
     {
         /// <summary>
+        /// JMP $C000: a program that only loops.
+        /// </summary>
+        public static readonly byte[] Loop = { 0x4C, 0x00, 0xC0 };
+
+        /// <summary>
         /// Writes an iNES image to a new temporary file: program banks of 16 KB, graphics banks of
         /// 8 KB, the mapper number in the high nibbles of bytes 6 and 7.
         /// </summary>
